@@ -1,0 +1,8 @@
+namespace Evlelix.DiagnosisPlatform.Shared.Enumerations
+{
+    public enum SerializationType
+    {
+        Json,
+        Xml,
+    }
+}

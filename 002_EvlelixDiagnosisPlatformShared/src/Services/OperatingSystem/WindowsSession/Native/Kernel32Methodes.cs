@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.Native
+{
+    static class Kernel32Methodes
+    {
+        /// <summary>
+        /// Value when no session is connected.
+        /// </summary>
+        public const uint NoSessionConnected = 0xFFFFFFFF;
+
+        const string Kernel32LibraryName = "kernel32.dll";
+
+        /// <summary>
+        /// Gets the active console session identifier. If there is no session attached to
+        /// the physical console, such as a remote Remote Desktop client being connected
+        /// with no login session, the return value is 0xFFFFFFFF.
+        /// </summary>
+        [DllImport(Kernel32LibraryName, EntryPoint = "WTSGetActiveConsoleSessionId", SetLastError = false)]
+        public static extern uint GetActiveConsoleSessionId();
+    }
+}

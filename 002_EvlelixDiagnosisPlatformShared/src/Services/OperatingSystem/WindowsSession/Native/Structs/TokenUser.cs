@@ -1,0 +1,8 @@
+using System;
+
+namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.Native.Structs
+{
+    struct TokenUser {
+        public SidAndAttributes User;
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
+
+namespace Evlelix.DiagnosisPlatform.Exceptions
+{
+    /// <summary>
+    ///     Exception class for diagnosis simulation (static settings read from XML file)
+    /// </summary>
+    [Serializable]
+    [ExcludeFromCodeCoverage]
+    public class DiagnosisSimulationException : DiagnosisCoreException
+    {
+        /// <summary>
+        ///     Constructor with exception message parameter
+        /// </summary>
+        /// <param name="message">              Exception message.</param>
+        public DiagnosisSimulationException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        ///     Constructor with exception message and inner exception parameters
+        /// </summary>
+        /// <param name="message">              Exception message.</param>
+        /// <param name="innerException">       Inner exception.</param>
+        public DiagnosisSimulationException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+
+        /// <summary>
+        ///     Constructor for serialize parameters
+        /// </summary>
+        /// <param name="info">                 Serialize parameters.</param>
+        /// <param name="context">              Serialize context.</param>
+        protected DiagnosisSimulationException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

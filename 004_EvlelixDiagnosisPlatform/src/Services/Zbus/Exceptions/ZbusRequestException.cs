@@ -1,0 +1,42 @@
+namespace Evlelix.DiagnosisPlatform.Services.Zbus.Exceptions
+{
+    using System;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// This exception is thrown if an error occurs related to HTTP request process of Zbus functionality.
+    /// </summary>
+    [Serializable]
+    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    internal class ZbusRequestException : ZbusServiceException
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ZbusRequestException" /> class.
+        /// </summary>
+        /// <param name="message">The message.</param>
+        public ZbusRequestException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ZbusRequestException" /> class.
+        /// </summary>
+        /// <param name="message">The message.</param>
+        /// <param name="innerException">The inner exception.</param>
+        public ZbusRequestException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ZbusRequestException" /> class.
+        /// </summary>
+        /// <param name="info">The serialization info.</param>
+        /// <param name="context">The streaming context.</param>
+        protected ZbusRequestException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using Evlelix.DiagnosisPlatform.Exceptions;
+using System;
+using System.Linq;
+
+namespace Evlelix.DiagnosisPlatform
+{
+    internal static class NetworkPlatformHelper
+    {
+        private static readonly string[] ValidPlatformsApplicationProxy = { "OpenShell", "XENTRY Connect" };
+
+        private static readonly string[] ValidPlatformsCurrentUserProxy =
+        {
+            "XENTRY Diagnosis Pad",
+            "XENTRY Diagnosis Pad 2",
+            "XENTRY Standard PC",
+            "XENTRY Tab"
+        };
+
+        public static bool IsValidPlatformForApplicationProxy(string platformName)
+        {
+            if(!string.IsNullOrEmpty(platformName))
+            {
+                return ValidPlatformsApplicationProxy.Contains(platformName, StringComparer.OrdinalIgnoreCase);
+            }
+            throw new NetworkPlatformException("Platform name parameter cannot be null");
+        }
+
+        public static bool IsValidPlatformForCurrentUserProxy(string platformName)
+        {
+            if (!string.IsNullOrEmpty(platformName))
+            {
+                return ValidPlatformsCurrentUserProxy.Contains(platformName, StringComparer.OrdinalIgnoreCase);
+            }
+            throw new NetworkPlatformException("Platform name parameter cannot be null");
+        }
+    }
+}
