@@ -4,4 +4,7 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build example/Example.csproj -c Release -nologo -v q
 export MONO_IOMAP=all
-mono example/bin/Release/net48/Example.exe "$@"
+export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$(mktemp -d)}"
+# the sample configuration files lie beside the program: they are read from the working directory
+cd example/bin/Release/net48
+mono Example.exe "$@"

@@ -1,5 +1,8 @@
 using System;
 using BRIVARIA;
+using Evlelix.DiagnosisPlatform.Shared.Services.DiagnosisPlatformConfigurationReader;
+using SystemWrapper;
+using SystemWrapper.IO;
 
 namespace Example
 {
@@ -24,6 +27,10 @@ namespace Example
             {
                 Console.WriteLine("Licence refused: " + e.GetType().Name + " " + e.Message);
             }
+
+            Console.WriteLine("== Shared");
+            var configuration = new DiagnosisPlatformConfigurationReaderService(new FileWrap(), new EnvironmentWrap(), new PathWrap()).DiagnosisPlatformConfiguration;
+            Console.WriteLine("Licence-key service: " + configuration.ZbusUrl);
         }
     }
 }

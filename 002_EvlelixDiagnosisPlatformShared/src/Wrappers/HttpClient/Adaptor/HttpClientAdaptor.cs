@@ -13,7 +13,6 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Common.Logging;
 using Evlelix.DiagnosisPlatform.Shared.Helpers;
-using Evlelix.DiagnosisPlatform.Shared.Wrappers.HttpClient.Adaptor.HttpClientHandlerFactory;
 
 namespace Evlelix.DiagnosisPlatform.Shared.Wrappers.HttpClient.Adaptor
 {

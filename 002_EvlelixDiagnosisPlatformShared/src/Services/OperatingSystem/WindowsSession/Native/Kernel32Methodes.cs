@@ -19,5 +19,17 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSessi
         /// </summary>
         [DllImport(Kernel32LibraryName, EntryPoint = "WTSGetActiveConsoleSessionId", SetLastError = false)]
         public static extern uint GetActiveConsoleSessionId();
+
+        /// <summary>
+        /// Closes an open object handle.
+        /// </summary>
+        [DllImport(Kernel32LibraryName, SetLastError = true)]
+        public static extern bool CloseHandle(IntPtr handle);
+
+        /// <summary>
+        /// Frees memory that a system function allocated.
+        /// </summary>
+        [DllImport(Kernel32LibraryName, SetLastError = true)]
+        public static extern IntPtr LocalFree(IntPtr memory);
     }
 }
