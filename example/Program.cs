@@ -1,5 +1,10 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using BRIVARIA;
+using Evlelix.DiagnosisPlatform;
+using Evlelix.DiagnosisPlatform.Enumerations;
 using Evlelix.DiagnosisPlatform.Shared.Services.DiagnosisPlatformConfigurationReader;
 using SystemWrapper;
 using SystemWrapper.IO;
@@ -31,6 +36,29 @@ namespace Example
             Console.WriteLine("== Shared");
             var configuration = new DiagnosisPlatformConfigurationReaderService(new FileWrap(), new EnvironmentWrap(), new PathWrap()).DiagnosisPlatformConfiguration;
             Console.WriteLine("Licence-key service: " + configuration.ZbusUrl);
+
+            using (var server = new StandInServer.Server(18080))
+            {
+                server.Add("/", new StandInServer.DownloadService("files", server.Port));
+
+                Console.WriteLine("== Download");
+                var download = new Download();
+                var catalog = download.GetFilteredCatalog(download.CatalogFilterRequestFactory.Create("engine")).Result;
+                foreach (var item in catalog.FileItems)
+                {
+                    Console.WriteLine($"Catalog item: {item.Filename} {item.Rssid}");
+                }
+
+                var id = download.StartDownload(catalog.FileItems.First().Rssid, Path.GetFullPath("downloaded")).Result;
+                var information = download.GetDownloadInformation(id).Result;
+                while (information.State == DownloadState.Progress)
+                {
+                    Thread.Sleep(50);
+                    information = download.GetDownloadInformation(id).Result;
+                }
+
+                Console.WriteLine($"Download {id}: {information.State} into {information.Destination}");
+            }
         }
     }
 }
