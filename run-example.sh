@@ -7,4 +7,5 @@ export MONO_IOMAP=all
 export MONO_REGISTRY_PATH="${MONO_REGISTRY_PATH:-$(mktemp -d)}"
 # the sample configuration files lie beside the program: they are read from the working directory
 cd example/bin/Release/net48
+export EVLELIX_WMI_FILE="$PWD/wmi.xml"
 mono Example.exe "$@"

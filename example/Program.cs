@@ -59,6 +59,19 @@ namespace Example
 
                 Console.WriteLine($"Download {id}: {information.State} into {information.Destination}");
             }
+
+            Console.WriteLine("== Platform");
+            // this machine's country setting, as Windows keeps it
+            using (var geo = Microsoft.Win32.Registry.Users.CreateSubKey(@".DEFAULT\Control Panel\International\Geo"))
+            {
+                geo.SetValue("Nation", "94");
+            }
+
+            var platform = new Platform();
+            Console.WriteLine("Platform: " + platform.GetPlatformName());
+            Console.WriteLine("OS: " + (PlatformEnums.WindowsVersionType)platform.GetCurrentOS());
+            Console.WriteLine("Language: " + platform.GetLanguageISO());
+            Console.WriteLine("Country: " + platform.GetCountryISO());
         }
     }
 }

@@ -1,11 +1,11 @@
 using Common.Logging;
-using Evlelix.DiagnosisPlatform.Enums;
 using Evlelix.DiagnosisPlatform.Exceptions;
 using Evlelix.DiagnosisPlatform.Interfaces;
 using Evlelix.DiagnosisPlatform.Wrappers;
 using Evlelix.DiagnosisPlatform.PlatformHelpers;
 using Evlelix.DiagnosisPlatform.Shared.Interfaces.Services.OperatingSystem.Registry;
 using Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.Registry;
+using Microsoft.Win32;
 
 namespace Evlelix.DiagnosisPlatform
 {
@@ -20,6 +20,11 @@ namespace Evlelix.DiagnosisPlatform
 		private volatile IRegistryService _registryServiceForHiveUsers;
 		private volatile IPlatformRegistryWorker _platformRegistryWorker;
 		private volatile IFileHandling _fileHandling;
+
+		private readonly object _registryServiceForHiveLocalMachineSynchronizationLock = new object();
+		private readonly object _registryServiceForHiveUsersSynchronizationLock = new object();
+		private readonly object _platformRegistryWorkerSynchronizationLock = new object();
+		private readonly object _fileHandlingSynchronizationLock = new object();
 		#endregion
 
 		#region *** Singleton Implementation ***

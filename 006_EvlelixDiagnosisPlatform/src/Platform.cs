@@ -9,6 +9,7 @@ namespace Evlelix.DiagnosisPlatform
 
     using Common.Logging;
 
+    using Evlelix.DiagnosisPlatform.Aspects;
     using Evlelix.DiagnosisPlatform.Exceptions;
     using Evlelix.DiagnosisPlatform.Image;
     using Evlelix.DiagnosisPlatform.Interfaces.Services.CountryCodeMappingReader;
@@ -46,7 +47,8 @@ namespace Evlelix.DiagnosisPlatform
     /// <summary>
     /// Platform Api
     /// </summary>
-    public class Platform
+    [PlatformApiTracingAspect]
+    public partial class Platform : AbstractPlatform
     {
         #region Public Fields
 

@@ -1,4 +1,5 @@
 // Starts the stand-in server on 127.0.0.1 by hand: StandInServer.exe <port> [--downloads <folder>]
+// The licence-key service answers at /zbus.
 using System;
 using System.Threading;
 
@@ -15,7 +16,7 @@ namespace StandInServer
                 return;
             }
 
-            var server = new Server(port);
+            var server = new Server(port).Add("/zbus", new ZbusService());
             for (int i = 1; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])

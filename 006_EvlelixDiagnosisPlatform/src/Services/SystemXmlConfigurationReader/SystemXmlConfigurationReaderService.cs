@@ -1,4 +1,5 @@
 using Evlelix.DiagnosisPlatform.Exceptions;
+using Evlelix.DiagnosisPlatform.Helpers;
 using Evlelix.DiagnosisPlatform.Interfaces.Services.DiagnosisPlatformConfigurationReader;
 using Evlelix.DiagnosisPlatform.Interfaces.Services.SystemXmlConfigurationReader;
 using Evlelix.DiagnosisPlatform.Services.SystemXmlConfigurationReader.Objects;
