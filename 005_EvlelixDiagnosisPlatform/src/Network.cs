@@ -142,7 +142,7 @@ namespace Evlelix.DiagnosisPlatform
         ///     Adds or overwrites a new or existing server list with the given name and content inside the string array.
         /// </summary>
         /// <param name="config">Name, Content and Id of the to be saved serverlist</param>
-        public void AddConfiguration(Configuration config)
+        public void AddConfiguration(ApplicationServer.Configuration config)
         {
             this.appServerManager.AddConfiguration(config);
             Log.Info($"AddConfiguration({config.LazyDump()}) done");
@@ -206,7 +206,7 @@ namespace Evlelix.DiagnosisPlatform
         /// </summary>
         /// <param name="id">ID of the requested server list.</param>
         /// <returns>Server list information, see parameter name.</returns>
-        public Configuration GetConfigurationById(int id)
+        public ApplicationServer.Configuration GetConfigurationById(int id)
         {
             return this.appServerManager.GetConfigurationById(id);
         }
@@ -216,7 +216,7 @@ namespace Evlelix.DiagnosisPlatform
         /// </summary>
         /// <param name="name">Name of the requested server list.</param>
         /// <returns>Server list information, see parameter name.</returns>
-        public Configuration GetConfigurationByName(string name)
+        public ApplicationServer.Configuration GetConfigurationByName(string name)
         {
             return this.appServerManager.GetConfigurationByName(name);
         }

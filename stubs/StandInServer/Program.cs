@@ -1,5 +1,6 @@
-// Starts the stand-in server on 127.0.0.1 by hand: StandInServer.exe <port> [--downloads <folder>]
-// The licence-key service answers at /zbus.
+// Starts the stand-in server on 127.0.0.1 by hand:
+//   StandInServer.exe <port> [--downloads <folder>] [--ncsi-proxy <port>] [--sntp]
+// The licence-key service answers at /zbus, the application server check at /appserver.
 using System;
 using System.Threading;
 
@@ -11,18 +12,24 @@ namespace StandInServer
         {
             if (args.Length == 0 || !int.TryParse(args[0], out var port))
             {
-                Console.Error.WriteLine("usage: StandInServer.exe <port> [--downloads <folder>]");
+                Console.Error.WriteLine("usage: StandInServer.exe <port> [--downloads <folder>] [--ncsi-proxy <port>] [--sntp]");
                 Environment.Exit(2);
                 return;
             }
 
-            var server = new Server(port).Add("/zbus", new ZbusService());
-            for (int i = 1; i + 1 < args.Length; i += 2)
+            var server = new Server(port).Add("/zbus", new ZbusService()).Add("/appserver", new ApplicationServer());
+            for (int i = 1; i < args.Length; i++)
             {
                 switch (args[i])
                 {
                     case "--downloads":
-                        server.Add("/", new DownloadService(args[i + 1], port));
+                        server.Add("/", new DownloadService(args[++i], port));
+                        break;
+                    case "--ncsi-proxy":
+                        new ConnectivityTestProxy(int.Parse(args[++i]));
+                        break;
+                    case "--sntp":
+                        new SntpResponder();
                         break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);

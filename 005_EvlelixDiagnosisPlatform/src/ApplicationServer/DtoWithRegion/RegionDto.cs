@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using Evlelix.DiagnosisPlatform.Aspects;
-using Evlelix.DiagnosisPlatform.Common.Serialization;
 
 namespace Evlelix.DiagnosisPlatform.ApplicationServer.DtoWithRegion
 {

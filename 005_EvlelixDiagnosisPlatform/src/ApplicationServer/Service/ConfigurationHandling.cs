@@ -80,7 +80,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer.Service
 		private ServerCheck PrepareServerCheck(ConfigurationDto sourceConfiguration)
 		{
 			ServerCheck result = new ServerCheck();
-			if (this.IsServerCheckAvailable(sourceConfiguration))
+			if (!this.IsServerCheckAvailable(sourceConfiguration))
 			{
 				return result;
 			}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Evlelix.DiagnosisPlatform.Exceptions;
+using Evlelix.DiagnosisPlatform.Helpers;
 using Evlelix.DiagnosisPlatform.Shared.Helpers;
 using Evlelix.DiagnosisPlatform.Xus.Objects.OnlineUpdate;
 using Evlelix.DiagnosisPlatform.Xus.Objects.XusConfiguration;

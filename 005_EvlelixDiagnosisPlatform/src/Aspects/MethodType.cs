@@ -1,0 +1,10 @@
+namespace Evlelix.DiagnosisPlatform.Aspects
+{
+	/// <summary>
+	/// The kind of method that a <see cref="NetworkApiTracingAspect"/> traces.
+	/// </summary>
+	public enum MethodType
+	{
+		Activity
+	}
+}

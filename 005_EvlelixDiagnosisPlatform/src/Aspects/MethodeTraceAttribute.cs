@@ -1,0 +1,12 @@
+using System;
+
+namespace Evlelix.DiagnosisPlatform.Aspects
+{
+	/// <summary>
+	/// Marks a class or property whose calls are traced.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
+	internal sealed class MethodeTraceAttribute : Attribute
+	{
+	}
+}
