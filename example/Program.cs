@@ -72,6 +72,20 @@ namespace Example
             Console.WriteLine("OS: " + (PlatformEnums.WindowsVersionType)platform.GetCurrentOS());
             Console.WriteLine("Language: " + platform.GetLanguageISO());
             Console.WriteLine("Country: " + platform.GetCountryISO());
+
+            Console.WriteLine("== Network");
+            var network = new Network();
+            Console.WriteLine("Online capable mode: " + network.GetDetailedOnlineCapableMode());
+            foreach (var networkInterface in network.GetNetworkInterfaces())
+            {
+                Console.WriteLine($"Interface {networkInterface.Name}: connected {network.GetNetworkInterfaceInformation(networkInterface).IsConnected}");
+            }
+
+            using (var server = new StandInServer.Server(18080))
+            {
+                server.Add("/appserver", new StandInServer.ApplicationServer());
+                Console.WriteLine("Application server 1 available: " + network.IsAppServerAvailable(1));
+            }
         }
     }
 }
