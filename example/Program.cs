@@ -86,6 +86,18 @@ namespace Example
                 server.Add("/appserver", new StandInServer.ApplicationServer());
                 Console.WriteLine("Application server 1 available: " + network.IsAppServerAvailable(1));
             }
+
+            Console.WriteLine("== Diagnosis");
+            var diagnosis = new Diagnosis();
+            Console.WriteLine("Flash limit SD: " + diagnosis.GetFlashLimitSD());
+            try
+            {
+                Console.WriteLine("Start key validity: " + diagnosis.CheckStartKeyValidityXD());
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("Start key refused: " + e.GetType().Name + " " + e.Message);
+            }
         }
     }
 }

@@ -43,5 +43,13 @@ namespace Evlelix.DiagnosisPlatform.Enumerations
         /// Parameter @schemaPath was not set to a valid URI.
         /// </summary>
         InvalidSchemasPath = 108,
+        /// <summary>
+        /// Given xml had a schema version above the newest schema
+        /// </summary>
+        SchemaVersionNotAvailable = SchemaNewerVersion,
+        /// <summary>
+        /// Given xml had a schema version for which no schema exists
+        /// </summary>
+        SchemaVersionNotSupported = SchemaUnknownVersion,
     }
 }

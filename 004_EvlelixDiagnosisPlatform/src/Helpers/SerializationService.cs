@@ -68,7 +68,7 @@ namespace Evlelix.DiagnosisPlatform.Helpers
         ///     or
         ///     Schemas
         /// </exception>
-        public SerializationService(string schemasPath, string xmlFile, string targetNamespace)
+        public SerializationService(string schemasPath, string xmlFile, string targetNamespace = null)
         {
             if (string.IsNullOrWhiteSpace(schemasPath))
             {

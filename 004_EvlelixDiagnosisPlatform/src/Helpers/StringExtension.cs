@@ -2,6 +2,7 @@
 
 using System;
 using System.Globalization;
+using Evlelix.DiagnosisPlatform.Exceptions;
 
 #endregion
 
@@ -49,6 +50,23 @@ namespace Evlelix.DiagnosisPlatform.Helpers
                 // format reach the caller.
                 throw new FormatException("Format error while reading string '" + source + "'. Expected format is 'YYYYDDMM'");
             }
+        }
+
+        /// <summary>
+        ///     Converts a local date and time to seconds since 1970-01-01 UTC (Unix time).
+        ///     Example: "03-15-2021 14:05:09" (MM-dd-yyyy HH:mm:ss, or HH.mm.ss, or the date alone) on a machine in UTC gives 1615817109.
+        /// </summary>
+        /// <param name="source">Source string that should be converted.</param>
+        /// <returns>The Unix time in seconds.</returns>
+        /// <exception cref="DiagnosisConfigurationException">Thrown if source string is not a date and time in that format.</exception>
+        internal static long GetUtcUnixTimestamp(this string source)
+        {
+            if (!DateTime.TryParseExact(source, new[] { "MM-dd-yyyy HH:mm:ss", "MM-dd-yyyy HH.mm.ss", "MM-dd-yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out var date))
+            {
+                throw new DiagnosisConfigurationException("Format error while reading string '" + source + "'. Expected format is 'MM-dd-yyyy HH:mm:ss'");
+            }
+
+            return new DateTimeOffset(date).ToUnixTimeSeconds();
         }
 
         #endregion

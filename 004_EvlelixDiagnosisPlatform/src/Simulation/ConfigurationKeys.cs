@@ -5,7 +5,7 @@ namespace Evlelix.DiagnosisPlatform.Simulation
     /// <summary>
     /// Contains the Key names from app.config file
     /// </summary>
-    internal static class ConfigurationKeys
+    internal static partial class ConfigurationKeys
     {
         /// <summary>
         /// The download and save X d start key

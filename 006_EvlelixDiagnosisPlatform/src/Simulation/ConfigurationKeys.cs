@@ -4,7 +4,7 @@ namespace Evlelix.DiagnosisPlatform.Simulation
     /// Keys that look up simulated values; each key is the name of the member whose result it
     /// replaces.
     /// </summary>
-    internal static class ConfigurationKeys
+    internal static partial class ConfigurationKeys
     {
         /// <summary>
         /// Changing any value here breaks lookup of entries already stored under the old name.

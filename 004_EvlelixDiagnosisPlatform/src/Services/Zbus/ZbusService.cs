@@ -6,7 +6,6 @@ using Evlelix.DiagnosisPlatform.Services.Zbus.Constants;
 using Evlelix.DiagnosisPlatform.Services.Zbus.Enumerations;
 using Evlelix.DiagnosisPlatform.Services.Zbus.Exceptions;
 using Evlelix.DiagnosisPlatform.Services.Zbus.Objects;
-using Evlelix.DiagnosisPlatform.Shared.Generic;
 using Evlelix.DiagnosisPlatform.Shared.Interfaces.Services.DiagnosisPlatformConfigurationReader;
 using Evlelix.DiagnosisPlatform.Shared.Wrappers.StartKey;
 using Evlelix.DiagnosisPlatform.Shared.Wrappers.StartKey.Exceptions;

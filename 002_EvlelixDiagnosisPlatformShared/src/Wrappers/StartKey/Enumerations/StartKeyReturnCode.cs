@@ -68,6 +68,31 @@ namespace Evlelix.DiagnosisPlatform.Shared.Wrappers.StartKey.Enumerations
         /// <summary>
         /// Error newer license is already available in system.
         /// </summary>
-        NewerLicenseAlreadyAvailable = 0x0000000D
+        NewerLicenseAlreadyAvailable = 0x0000000D,
+
+        /// <summary>
+        /// The license is valid (same as <see cref="Ok"/>)
+        /// </summary>
+        LicenseOkey = Ok,
+
+        /// <summary>
+        /// No license data for the application (same as <see cref="NotFound"/>)
+        /// </summary>
+        LicenseAppDataMissing = NotFound,
+
+        /// <summary>
+        /// The license has expired (same as <see cref="Expired"/>)
+        /// </summary>
+        LicenseOverdue = Expired,
+
+        /// <summary>
+        /// The license is incorrect (same as <see cref="InvalidLicense"/>)
+        /// </summary>
+        LicenseInvalid = InvalidLicense,
+
+        /// <summary>
+        /// The license string cannot be read as license parameters (same as <see cref="InvalidParameters"/>)
+        /// </summary>
+        LicenseCorrupt = InvalidParameters
     }
 }
