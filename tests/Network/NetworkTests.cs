@@ -142,6 +142,13 @@ namespace Evlelix.Tests.Network
                     Assert.Equal(8888, network.GetProxyConfiguration().Proxy.Port);
                     Assert.Equal("127.0.0.1", network.GetProxy("http://update.example.com/").Address);
 
+                    // a proxy auto-config script decides per URL
+                    var pac = dir.Write("proxy.pac", "function FindProxyForURL(url, host) { return shExpMatch(host, '*.example.com') ? 'PROXY 127.0.0.1:3129; DIRECT' : 'DIRECT'; }");
+                    var scripted = new ProxyConfiguration { ProxyEnabled = true, AutoConfigUrl = new Uri(pac).AbsoluteUri };
+                    network.SetApplicationProxyConfiguration(scripted);
+                    Assert.Equal(3129, network.GetProxy("http://update.example.com/").Port);
+                    Assert.Null(network.GetProxy("http://update.example.org/"));
+
                     // OpenShell keeps an application proxy
                     var applicationOnly = new ProxyConfiguration();
                     network.SetProxyConfiguration(applicationOnly);
@@ -229,6 +236,9 @@ namespace Evlelix.Tests.Network
                 Assert.Equal("workshop", readBack.WifiSettings.Ssid);
                 Assert.Equal("wifi-secret", readBack.WifiSettings.Password);
                 Assert.Equal("lan-secret", readBack.LanSettings.ProxySettings.Password);
+
+                // re-encryption for a caller's public key goes through RSACng, which Mono lacks
+                Assert.Throws<NotImplementedException>(() => network.GetVehicleNetworkSettings("-----BEGIN PUBLIC KEY-----\nAQI=\n-----END PUBLIC KEY-----"));
 
                 settings.LanSettings.ProxySettings.User = "mechanic";
                 network.SetVehicleNetworkSettings(settings);
