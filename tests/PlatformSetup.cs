@@ -42,7 +42,8 @@ namespace Evlelix.Tests
         }
 
         /// <summary>
-        /// Writes the WMI instance file for a device of the given model and points the stand-in at it.
+        /// Writes the WMI instance file for a device of the given model and points the stand-in at it;
+        /// the instances carry no service pack and, without OEM strings, no OEMStringArray value.
         /// </summary>
         public static void Wmi(TestDirectory dir, string model, string osVersion = "10.0.19045", string serialNumber = "SN-4711", params string[] oemStrings)
         {
@@ -51,8 +52,8 @@ namespace Evlelix.Tests
             XElement P(string name, object value) => new XElement("P", new XAttribute("n", name), value);
 
             var file = dir.Write("wmi.xml", new XElement("Wmi",
-                Class("Win32_OperatingSystem", P("Version", osVersion), P("ServicePackMajorVersion", "0")),
-                Class("Win32_ComputerSystem", P("Manufacturer", "Evlelix"), P("Model", model), P("OEMStringArray", oemStrings.Select(s => new XElement("I", s)))),
+                Class("Win32_OperatingSystem", P("Version", osVersion)),
+                Class("Win32_ComputerSystem", P("Manufacturer", "Evlelix"), P("Model", model), oemStrings.Length == 0 ? null : P("OEMStringArray", oemStrings.Select(s => new XElement("I", s)))),
                 Class("Win32_BIOS", P("SerialNumber", serialNumber)),
                 new XElement("Class", new XAttribute("scope", @"root\CIMV2"), new XAttribute("name", "Win32_QuickFixEngineering"),
                     new XElement("Object", P("HotFixID", "KB5005565"), P("Description", "Security Update")),

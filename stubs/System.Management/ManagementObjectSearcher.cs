@@ -2,7 +2,10 @@
 // "SELECT <properties|*> FROM <class>" from an XML file of class instances named by the environment
 // variable EVLELIX_WMI_FILE:
 //   <Wmi><Class scope="root\CIMV2" name="Win32_BIOS"><Object><P n="SerialNumber">X1</P></Object></Class></Wmi>
-// An array property lists its items as <I> elements. Only the members this project calls.
+// An array property lists its items as <I> elements. As in WMI, a selected property that an instance
+// has no value for answers null, and one that the query does not select throws "Not found" (with
+// "*" the class's properties are those that any of its instances in the file names).
+// Only the members this project calls.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -41,14 +44,28 @@ namespace System.Management
                 throw new ManagementException("No WMI instance file: set " + FileVariable);
             }
 
-            var selected = match.Groups["properties"].Value.Split(',').Select(p => p.Trim()).ToList();
-            var objects = XDocument.Load(file).Root.Elements("Class")
+            var instances = XDocument.Load(file).Root.Elements("Class")
                 .Where(c => string.Equals((string)c.Attribute("name"), match.Groups["class"].Value, StringComparison.OrdinalIgnoreCase)
                             && string.Equals((string)c.Attribute("scope") ?? @"root\CIMV2", scope, StringComparison.OrdinalIgnoreCase))
                 .Elements("Object")
-                .Select(o => new ManagementObject(o.Elements("P")
-                    .Where(p => selected.Contains("*") || selected.Contains((string)p.Attribute("n"), StringComparer.OrdinalIgnoreCase))
-                    .ToDictionary(p => (string)p.Attribute("n"), p => p.Elements("I").Any() ? (object)p.Elements("I").Select(i => i.Value).ToArray() : p.Value, StringComparer.OrdinalIgnoreCase)))
+                .ToList();
+            var selected = match.Groups["properties"].Value.Split(',').Select(p => p.Trim()).ToList();
+            if (selected.Contains("*"))
+            {
+                selected = instances.Elements("P").Select(p => (string)p.Attribute("n")).ToList();
+            }
+
+            var objects = instances
+                .Select(o =>
+                {
+                    var values = selected.Distinct(StringComparer.OrdinalIgnoreCase).ToDictionary(n => n, n => (object)null, StringComparer.OrdinalIgnoreCase);
+                    foreach (var p in o.Elements("P").Where(p => values.ContainsKey((string)p.Attribute("n"))))
+                    {
+                        values[(string)p.Attribute("n")] = p.Elements("I").Any() ? (object)p.Elements("I").Select(i => i.Value).ToArray() : p.Value;
+                    }
+
+                    return new ManagementObject(values);
+                })
                 .ToList();
             return new ManagementObjectCollection(objects);
         }

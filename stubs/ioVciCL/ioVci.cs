@@ -1,5 +1,6 @@
 // Plain stand-in for the vendor's VCI (vehicle communication interface) device library, a COM
-// class library on Windows. There is no VCI device here: every version query fails as the library
+// class library on Windows. The connected VCI's version string is the setting EVLELIX_VCI_VERSION
+// (environment); without it no device is connected and every version query fails as the library
 // does when the device does not answer.
 using System;
 using System.Runtime.InteropServices;
@@ -20,9 +21,17 @@ namespace ioVciCL
 
     public class ioVci
     {
+        public const string VersionVariable = "EVLELIX_VCI_VERSION";
+
         public string GetVersionInfo(e_VersionInfo versionInfo)
         {
-            throw new COMException("No VCI device is connected: " + versionInfo);
+            var version = Environment.GetEnvironmentVariable(VersionVariable);
+            if (string.IsNullOrEmpty(version))
+            {
+                throw new COMException("No VCI device is connected: " + versionInfo);
+            }
+
+            return version;
         }
     }
 }

@@ -124,8 +124,17 @@ namespace Evlelix.Tests.Platform
                 Assert.Equal(50, connect.GetPlatform());
                 Assert.Equal("XENTRY Connect", connect.GetPlatformName());
                 Assert.Equal("Platform not supported.", Assert.Throws<PlatformSystemInfoException>(() => connect.GetSystemId()).Message);
-                // no VCI device is connected here
+                // the serial number is the version string of the connected VCI
                 Assert.Throws<PlatformSystemInfoException>(() => connect.GetSystemSerialNo());
+                Environment.SetEnvironmentVariable("EVLELIX_VCI_VERSION", "vci-2.4.1");
+                try
+                {
+                    Assert.Equal("VCI-2.4.1", connect.GetSystemSerialNo());
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable("EVLELIX_VCI_VERSION", null);
+                }
 
                 var tab = NewPlatform(dir, "XENTRY Tab");
                 Assert.Equal(51, tab.GetPlatform());
