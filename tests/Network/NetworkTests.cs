@@ -142,6 +142,14 @@ namespace Evlelix.Tests.Network
                     Assert.Equal(8888, network.GetProxyConfiguration().Proxy.Port);
                     Assert.Equal("127.0.0.1", network.GetProxy("http://update.example.com/").Address);
 
+                    // a failed save (no encryption key for the password) leaves the previous file
+                    var withPassword = new ProxyConfiguration { ProxyEnabled = true };
+                    withPassword.Proxy.Address = "proxy.example.com";
+                    withPassword.Proxy.Port = 9999;
+                    withPassword.Proxy.Password = "secret";
+                    Assert.Throws<InvalidOperationException>(() => network.SetApplicationProxyConfiguration(withPassword));
+                    Assert.Equal(8888, network.GetProxy("http://update.example.com/").Port);
+
                     // a proxy auto-config script decides per URL
                     var pac = dir.Write("proxy.pac", "function FindProxyForURL(url, host) { return shExpMatch(host, '*.example.com') ? 'PROXY 127.0.0.1:3129; DIRECT' : 'DIRECT'; }");
                     var scripted = new ProxyConfiguration { ProxyEnabled = true, AutoConfigUrl = new Uri(pac).AbsoluteUri };

@@ -72,6 +72,7 @@ namespace Evlelix.Tests.Shared
             var content = service.ConvertToStringContent(person);
             Assert.Equal("application/xml", content.Headers.ContentType.MediaType);
             Assert.Contains("<Name>Ada</Name>", content.ReadAsStringAsync().Result);
+            Assert.Throws<SerializationServiceException>(() => service.ConvertToStringContent(Tuple.Create(1)));
             Assert.Throws<SerializationServiceException>(() => service.Deserialize<Person>("<Person><Age>old</Age></Person>"));
         }
 

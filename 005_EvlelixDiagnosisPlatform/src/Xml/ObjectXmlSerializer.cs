@@ -6,16 +6,22 @@ namespace Evlelix.DiagnosisPlatform.Xml
 {
     /// <summary>
     /// Saves an object to an XML file and loads it back with XmlSerializer. Errors are those of the
-    /// file system (IOException, UnauthorizedAccessException) and of the serializer (InvalidOperationException).
+    /// file system (IOException, UnauthorizedAccessException) and of the serializer (InvalidOperationException);
+    /// the object is serialized completely before the file is written, so a failed save leaves the file as it was.
     /// </summary>
     /// <typeparam name="T">The type of the object.</typeparam>
     internal class ObjectXmlSerializer<T> where T : class
     {
         public void Save(T instance, string filename)
         {
-            using (var writer = XmlWriter.Create(filename, new XmlWriterSettings { Indent = true }))
+            using (var buffer = new MemoryStream())
             {
-                new XmlSerializer(typeof(T)).Serialize(writer, instance);
+                using (var writer = XmlWriter.Create(buffer, new XmlWriterSettings { Indent = true }))
+                {
+                    new XmlSerializer(typeof(T)).Serialize(writer, instance);
+                }
+
+                File.WriteAllBytes(filename, buffer.ToArray());
             }
         }
 

@@ -20,11 +20,17 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.Serialization
         /// <inheritdoc />
         public StringContent ConvertToStringContent(object input)
         {
-            var serializer = new XmlSerializer(input.GetType());
-            using (var writer = new StringWriter())
+            try
             {
-                serializer.Serialize(writer, input);
-                return new StringContent(writer.ToString(), Encoding.UTF8, "application/xml");
+                using (var writer = new StringWriter())
+                {
+                    new XmlSerializer(input.GetType()).Serialize(writer, input);
+                    return new StringContent(writer.ToString(), Encoding.UTF8, "application/xml");
+                }
+            }
+            catch (InvalidOperationException ex)
+            {
+                throw new SerializationServiceException($"Serializing {input.GetType().Name} failed.", ex);
             }
         }
 
