@@ -1,9 +1,10 @@
 // Stand-in for the XUS Download Service. Its catalog is the files of one folder: each file's id
-// (rssid) is the MD5 of its content, its url points back at this server, its metadata lists
-// "size=<bytes>" and "ext=<extension>". While the folder does not exist the catalog is not ready.
+// (rssid) is the MD5 of its content, its url names the file at this server's address (the client
+// never fetches it), its metadata lists "size=<bytes>" and "ext=<extension>". While the folder does
+// not exist the catalog is not ready.
 // Paths: GET catalog?s=&f=&i=&u=&<metadata>  (all given filters must match)
 //        POST download/{rssid regex} {"dest": folder}   GET|DELETE download/{id}
-//        GET state[?force=true]   GET files/{name}
+//        GET state[?force=true]
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -59,12 +60,6 @@ namespace StandInServer
             else if (subPath == "state" && method == "GET")
             {
                 Json(context, 200, State(query["force"] == "true"));
-            }
-            else if (subPath.StartsWith("files/", StringComparison.Ordinal) && method == "GET")
-            {
-                var item = Items().FirstOrDefault(i => (string)i["f"] == Uri.UnescapeDataString(subPath.Substring(6)));
-                if (item == null) Fail(context, 404, "unknown file");
-                else Server.Respond(context, 200, "application/octet-stream", File.ReadAllText(Path.Combine(folder, (string)item["f"])));
             }
             else if (subPath.StartsWith("download/", StringComparison.Ordinal))
             {

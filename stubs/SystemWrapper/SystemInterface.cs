@@ -9,13 +9,11 @@ namespace SystemInterface
     {
         bool Is64BitProcess { get; }
 
-        string CurrentDirectory { get; set; }
+        string CurrentDirectory { get; }
     }
 
     public interface IDateTime
     {
-        DateTime DateTimeInstance { get; }
-
         string ToString(string format);
     }
 }

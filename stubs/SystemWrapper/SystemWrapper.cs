@@ -11,25 +11,19 @@ namespace SystemWrapper
     {
         public bool Is64BitProcess => Environment.Is64BitProcess;
 
-        public string CurrentDirectory
-        {
-            get => Environment.CurrentDirectory;
-            set => Environment.CurrentDirectory = value;
-        }
+        public string CurrentDirectory => Environment.CurrentDirectory;
     }
 
     public class DateTimeWrap : IDateTime
     {
+        private readonly DateTime dateTime;
+
         public DateTimeWrap(DateTime dateTime)
         {
-            DateTimeInstance = dateTime;
+            this.dateTime = dateTime;
         }
 
-        public DateTime DateTimeInstance { get; }
-
-        public string ToString(string format) => DateTimeInstance.ToString(format);
-
-        public override string ToString() => DateTimeInstance.ToString();
+        public string ToString(string format) => dateTime.ToString(format);
     }
 }
 

@@ -1,12 +1,11 @@
 /*
- * Stand-in for kernel32's INI profile functions, for Mono on Linux: GetPrivateProfileString and
- * WritePrivateProfileString read and write the INI file for real. Sections and keys match without
- * regard to case; values are trimmed. A NULL section lists the section names, a NULL key lists the
- * keys of a section (each name ended by '\0', the list by a second '\0'), as on Windows.
+ * Stand-in for kernel32's INI profile reading, for Mono on Linux: GetPrivateProfileString reads the
+ * INI file for real. Sections and keys match without regard to case; values are trimmed. A NULL
+ * section lists the section names, a NULL key lists the keys of a section (each name ended by '\0',
+ * the list by a second '\0'), as on Windows.
  */
 #include <ctype.h>
 #include <stdio.h>
-#include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 
@@ -77,49 +76,4 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     strncpy(out, def ? def : "", size - 1);
     out[size - 1] = '\0';
     return (int)strlen(out);
-}
-
-long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *file)
-{
-    char line[MAX_LINE], copy[MAX_LINE], *name, *eq;
-    char *result = NULL;
-    size_t length = 0;
-    int in_section = 0, found_section = 0, written = 0;
-    FILE *f, *mem = open_memstream(&result, &length);
-    if (section == NULL || mem == NULL) return 0;
-    f = fopen(file, "r");
-    while (f != NULL && fgets(line, sizeof(line), f)) {
-        strcpy(copy, line);
-        char *text = trim(copy);
-        if (section_of(text, &name)) {
-            if (in_section && !written && key != NULL && value != NULL) { fprintf(mem, "%s=%s\n", key, value); written = 1; }
-            in_section = strcasecmp(name, section) == 0;
-            found_section |= in_section;
-            if (in_section && key == NULL) continue; /* the whole section is deleted */
-        } else if (in_section && key == NULL) {
-            continue;
-        } else if (in_section && (eq = strchr(text, '=')) != NULL) {
-            *eq = '\0';
-            if (strcasecmp(trim(text), key) == 0) {
-                if (value != NULL && !written) fprintf(mem, "%s=%s\n", key, value);
-                written = 1;
-                continue;
-            }
-        }
-        fputs(line, mem);
-        if (line[strlen(line) - 1] != '\n') fputc('\n', mem);
-    }
-    if (f != NULL) fclose(f);
-    /* a new key of the last section, or of a new section, goes at the end */
-    if (key != NULL && value != NULL && !written) {
-        if (!found_section) fprintf(mem, "[%s]\n", section);
-        fprintf(mem, "%s=%s\n", key, value);
-    }
-    fclose(mem);
-    f = fopen(file, "w");
-    if (f == NULL) { free(result); return 0; }
-    fwrite(result, 1, length, f);
-    fclose(f);
-    free(result);
-    return 1;
 }

@@ -1,9 +1,8 @@
 /*
- * Stand-in for the three Windows Installer (msi.dll) functions the library calls, for Mono on
+ * Stand-in for the two Windows Installer (msi.dll) functions the library calls, for Mono on
  * Linux. The installed products are a data file named by the environment variable
  * EVLELIX_MSI_PRODUCTS, in INI form: one section per product code ("{...}") with the keys
- * UpgradeCode, State (an INSTALLSTATE, 5 when absent) and the product properties (ProductName,
- * VersionString, ...).
+ * UpgradeCode and the product properties (ProductName, VersionString, ...).
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -15,8 +14,6 @@
 #define ERROR_NO_MORE_ITEMS 259
 #define ERROR_UNKNOWN_PRODUCT 1605
 #define ERROR_UNKNOWN_PROPERTY 1608
-#define INSTALLSTATE_UNKNOWN (-1)
-#define INSTALLSTATE_DEFAULT 5
 #define LIST_SIZE 65536
 
 int GetPrivateProfileString(const char *section, const char *key, const char *def, char *out, int size, const char *file);
@@ -31,14 +28,6 @@ static int product_known(const char *product)
 {
     char value[64];
     return GetPrivateProfileString(product, "UpgradeCode", "", value, sizeof(value), products()) > 0;
-}
-
-int MsiQueryProductState(const char *product)
-{
-    char state[16];
-    if (!product_known(product)) return INSTALLSTATE_UNKNOWN;
-    GetPrivateProfileString(product, "State", "5", state, sizeof(state), products());
-    return atoi(state);
 }
 
 unsigned int MsiEnumRelatedProducts(const char *upgrade_code, unsigned int reserved, unsigned int index, char *product_buf)
