@@ -20,18 +20,7 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.Serialization
         /// <inheritdoc />
         public StringContent ConvertToStringContent(object input)
         {
-            try
-            {
-                using (var writer = new StringWriter())
-                {
-                    new XmlSerializer(input.GetType()).Serialize(writer, input);
-                    return new StringContent(writer.ToString(), Encoding.UTF8, "application/xml");
-                }
-            }
-            catch (InvalidOperationException ex)
-            {
-                throw new SerializationServiceException($"Serializing {input.GetType().Name} failed.", ex);
-            }
+            return new StringContent(Serialize(input.GetType(), input), Encoding.UTF8, "application/xml");
         }
 
         /// <inheritdoc />
@@ -53,17 +42,22 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.Serialization
         /// <inheritdoc />
         public string Serialize<T>(T source) where T : class, new()
         {
+            return Serialize(typeof(T), source);
+        }
+
+        private static string Serialize(Type type, object source)
+        {
             try
             {
                 using (var writer = new StringWriter())
                 {
-                    new XmlSerializer(typeof(T)).Serialize(writer, source);
+                    new XmlSerializer(type).Serialize(writer, source);
                     return writer.ToString();
                 }
             }
             catch (InvalidOperationException ex)
             {
-                throw new SerializationServiceException($"Serializing {typeof(T).Name} failed.", ex);
+                throw new SerializationServiceException($"Serializing {type.Name} failed.", ex);
             }
         }
     }
