@@ -46,7 +46,7 @@ namespace Evlelix.DiagnosisPlatform
         {
             if (Log.IsInfoEnabled)
             {
-                WriteHeaderToLog();
+                WriteHeaderToLog(Assembly.GetCallingAssembly());
             }
 
             EnableTls12Protocol();
@@ -500,10 +500,10 @@ namespace Evlelix.DiagnosisPlatform
         /// <summary>
         /// Writes version and environment information of this library to the log.
         /// </summary>
-        private void WriteHeaderToLog()
+        private void WriteHeaderToLog(Assembly callingAssembly)
         {
             AssemblyName apiAssemblyName = typeof(Network).Assembly.GetName();
-            AssemblyName callingAssemblyName = Assembly.GetCallingAssembly().GetName();
+            AssemblyName callingAssemblyName = callingAssembly.GetName();
             string fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
             string bitness = Environment.Is64BitProcess ? "64" : "32";
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Evlelix.DiagnosisPlatform.ApplicationServer;
 using Evlelix.DiagnosisPlatform.ApplicationServer.Dto;
 using Evlelix.DiagnosisPlatform.Exceptions;
@@ -234,6 +235,19 @@ namespace Evlelix.Tests.Network
                     WifiSettings = new WifiSettings { Ssid = "workshop", Password = "wifi-secret", ProxySettings = new ProxySettings() }
                 };
 
+                // the machine key container is the installer's: without it nothing is stored
+                var container = new CspParameters { KeyContainerName = "DiagnosisPlatformAPI", Flags = CspProviderFlags.UseMachineKeyStore };
+                using (var rsa = new RSACryptoServiceProvider(container) { PersistKeyInCsp = false })
+                {
+                    rsa.Clear();
+                }
+
+                Assert.Throws<NetworkCoreException>(() => network.SetVehicleNetworkSettings(settings));
+                using (var rsa = new RSACryptoServiceProvider(container))
+                {
+                    rsa.ExportParameters(false);
+                }
+
                 network.SetVehicleNetworkSettings(settings);
                 var stored = File.ReadAllText(Path.Combine(dir.Path, "vns", "NetworkSettings.xml"));
                 Assert.DoesNotContain("wifi-secret", stored);
@@ -280,6 +294,8 @@ namespace Evlelix.Tests.Network
                 dir.Write("retus.xml", "<config><RetusConfiguration><Address>10.9.8.7</Address></RetusConfiguration></config>");
                 Assert.Equal("10.9.8.7", tab.GetXentryUpdateServiceIp());
                 Assert.Equal((int)DiagnosisPlatform.NetworkEnums.OperationMode.XentryUpdateServiceRds, tab.GetXentryUpdateServiceMode());
+                dir.Write("retus.xml", "<config><RetusConfiguration><Address>127.0.0.1</Address></RetusConfiguration></config>");
+                Assert.Equal((int)DiagnosisPlatform.NetworkEnums.OperationMode.XentryUpdateServiceLight, tab.GetXentryUpdateServiceMode());
             }
         }
 

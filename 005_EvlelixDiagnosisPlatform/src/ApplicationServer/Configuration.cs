@@ -259,7 +259,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
         }
 
 
-        internal bool ShouldAdressesSerialize()
+        public bool ShouldSerializeAdresses()
         {
 
             if (Adresses!= null)
@@ -269,7 +269,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
             return false;
         }
 
-        internal bool ShouldCustomParametersSerialize()
+        public bool ShouldSerializeCustomParameters()
         {
 
             if (customParameters != null)

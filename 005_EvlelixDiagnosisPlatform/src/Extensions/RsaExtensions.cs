@@ -101,16 +101,19 @@ namespace Evlelix.DiagnosisPlatform.Extensions
         }
 
         /// <summary>
-        /// For RSACng the blob is opened as a CNG key in the generic public blob format, and its
-        /// public parameters are exported and imported into the target key. An
+        /// For RSACng the blob is read by a temporary RSACryptoServiceProvider, and its public
+        /// parameters are exported and imported into the target key. An
         /// RSACryptoServiceProvider takes the blob directly. Any other RSA type throws.
         /// </summary>
         private static void ImportCspBlob(RSA key, byte[] cspBlob)
         {
             if (key is RSACng)
             {
-                var rsaParams = new RSACng(CngKey.Import(cspBlob, CngKeyBlobFormat.GenericPublicBlob)).ExportParameters(false);
-                key.ImportParameters(rsaParams);
+                using (var blobReader = new RSACryptoServiceProvider())
+                {
+                    blobReader.ImportCspBlob(cspBlob);
+                    key.ImportParameters(blobReader.ExportParameters(false));
+                }
             }
             else if (key is RSACryptoServiceProvider rsaCsp)
             {

@@ -69,8 +69,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
             try
             {
                 // Bare DNS names are looked up directly; all other input must be an absolute URI
-                // or the constructor throws UriFormatException, which is an ArgumentException and
-                // is wrapped below.
+                // or the constructor throws UriFormatException, which is wrapped below.
                 if (Uri.CheckHostName(hostName) == UriHostNameType.Dns)
                 {
                     hostEntry = Dns.GetHostEntry(hostName);
@@ -88,7 +87,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
                     hostEntry = Dns.GetHostEntry(uri.Host);
                 }
             }
-            catch (Exception ex) when (ex is ArgumentException || ex is SocketException)
+            catch (Exception ex) when (ex is ArgumentException || ex is UriFormatException || ex is SocketException)
             {
                 throw new NetworkSettingsException("An error was encountered when resolving the '" + hostName + "'.", ex);
             }

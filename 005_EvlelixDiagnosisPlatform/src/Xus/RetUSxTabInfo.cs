@@ -90,7 +90,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
 
         private NetworkEnums.OperationMode GetXentryUpdateServiceModeHelper(string xentryUpdateServiceIP)
         {
-            string localhost = IPAddress.Any.ToString();
+            string localhost = IPAddress.Loopback.ToString();
 
             NetworkEnums.OperationMode mode = NetworkEnums.OperationMode.Deactivated;
             if (!string.IsNullOrEmpty(xentryUpdateServiceIP))

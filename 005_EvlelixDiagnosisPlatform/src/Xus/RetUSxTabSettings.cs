@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using System.Xml.Linq;
 using Evlelix.DiagnosisPlatform.Exceptions;
 
@@ -51,7 +52,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
                     }
                 }
             }
-            catch (Exception ex) when (ex is ArgumentException || ex is IOException || ex is FormatException || ex is InvalidOperationException)
+            catch (Exception ex) when (ex is ArgumentException || ex is IOException || ex is FormatException || ex is InvalidOperationException || ex is XmlException)
             {
                 throw new NetworkSettingsException("Error loading 'RetUSxTabSettings'", ex);
             }

@@ -148,9 +148,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
                 case NetworkEnums.OperationMode.XentryUpdateServiceRds:
                     var remoteIp = xusInformations?.Result?.RemoteIp;
 
-                    // Only null is rejected; an empty remote ip string is returned as is despite
-                    // the message.
-                    if (remoteIp == null)
+                    if (string.IsNullOrEmpty(remoteIp))
                     {
                         throw new NetworkPlatformException($"Remote ip in operation mode '{NetworkEnums.OperationMode.XentryUpdateServiceRds}' cannot be null or empty");
                     }

@@ -57,8 +57,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
 
             try
             {
-                // The socket is IPv4 only, so a resolved IPv6 address fails with a SocketException
-                // and gives false.
+                // The socket is IPv4 only, so an IPv6 literal fails with a SocketException and
+                // gives false.
                 using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
                 {
                     // Sets SendTimeout and ReceiveTimeout to a satisfactory value 
@@ -132,8 +132,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
 
             try
             {
-                // Returns null when DNS yields no addresses, as well as on lookup errors.
-                return Dns.GetHostEntry(hostName).AddressList.FirstOrDefault();
+                // The first IPv4 address; null when DNS yields none, as well as on lookup errors.
+                return Dns.GetHostEntry(hostName).AddressList.FirstOrDefault(address => address.AddressFamily == AddressFamily.InterNetwork);
             }
             catch (Exception ex) when (ex is SocketException || ex is ArgumentException)
             {

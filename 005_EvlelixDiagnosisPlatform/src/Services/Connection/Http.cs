@@ -36,8 +36,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
         /// </summary>
         public string EscapedBody => GetEscapedBody();
         /// <summary>
-        /// Reads the last response kept by Request; that response may already be disposed, in which
-        /// case GetHeaders throws NetworkConnectivityException.
+        /// Reads the last response kept by Request; its stream is closed, but its headers stay
+        /// readable.
         /// </summary>
         public string Headers => GetHeaders(globalResponse);
         public string ResponseBody => responseBody;
@@ -57,14 +57,14 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
             Socket socket = null;
             try
             {
-                // Only the first resolved address is used, and the socket is IPv4, so a host whose
-                // first address is IPv6 fails and returns 0.
+                // The socket is IPv4, so the first resolved IPv4 address is used; a host with
+                // none returns 0.
                 IPHostEntry hostEntry = Dns.GetHostEntry(server);                
                 socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                // Only the send timeout is set, so Receive below can block for as long as the
-                // proxy keeps the connection open.
+                // Both timeouts are set, so Receive below gives up when the proxy does not answer.
                 socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.SendTimeout, timeout);
-                IPEndPoint ipEndpoint = new IPEndPoint(hostEntry.AddressList[0], port);
+                socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReceiveTimeout, timeout);
+                IPEndPoint ipEndpoint = new IPEndPoint(hostEntry.AddressList.First(address => address.AddressFamily == AddressFamily.InterNetwork), port);
                 socket.Connect(ipEndpoint);
                 // The absolute URI in the request line makes this a proxy-style request; the proxy
                 // answers with a status line even if it cannot reach localhost.
@@ -127,9 +127,9 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
             {
                 string requestUrl;
                 // Makes sure the query starts with "?"; a URL that already has parameters such as
-                // "a?x=1" becomes "a?x=1?challenge=...".
+                // "a?x=1" becomes "a?x=1&challenge=...".
                 if (!url.EndsWith("?"))
-                    requestUrl = url + "?";
+                    requestUrl = url + (url.Contains("?") ? "&" : "?");
                 else
                     requestUrl = url;
 
@@ -175,8 +175,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
                     new ArgumentException("Null or empty string isn't allowed as an URL"));
             }
 
-            // Clears results from an earlier call so a failed request never reports old values;
-            // globalResponse is not cleared here.
+            // Clears results from an earlier call so a failed request never reports old values.
+            globalResponse = null;
             responseBody = string.Empty;
             escapedBody = string.Empty;
             statusCode = 0;
@@ -262,6 +262,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
                 {
                     statusCode = (Int32)((HttpWebResponse)ex.Response).StatusCode;
                     globalResponse = (HttpWebResponse)ex.Response;
+                    // Closing releases the connection; the headers stay readable.
+                    globalResponse.Close();
                     Log.Info(
                         $"Http Request ('{url}') failed. StatusCode = '{statusCode}' in '{responseTime}' seconds");
 
@@ -296,13 +298,14 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
             Stopwatch timer,
             StringBuilder responseBodyString)
         {
-            // The response is disposed when this block ends, but a reference is kept in
-            // globalResponse, so later header reads can meet a disposed object.
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            // Only the response stream is closed when this block ends, which releases the
+            // connection; the response itself stays readable through globalResponse.
+            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+            using (Stream httpWebResponseIoStream = response.GetResponseStream())
             {
                 byte[] readBuffer = new byte[8192];
-
-                Stream httpWebResponseIoStream = response.GetResponseStream();
+                Decoder decoder = Encoding.UTF8.GetDecoder();
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(readBuffer.Length)];
 
                 int bytesRead;
 
@@ -312,8 +315,9 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
                     bytesRead = httpWebResponseIoStream.Read(readBuffer, 0, readBuffer.Length);
                     if (bytesRead != 0) // there are more bytes, so append and continue reading
                     {
-                        // Decodes each chunk as ASCII on its own, so bytes above 127 become "?".
-                        responseBodyString.Append(Encoding.ASCII.GetString(readBuffer, 0, bytesRead));
+                        // Decodes as UTF-8; the decoder keeps a character that is split between
+                        // two chunks.
+                        responseBodyString.Append(chars, 0, decoder.GetChars(readBuffer, 0, bytesRead, chars, 0));
                     }
                 } while (bytesRead > 0);
 
@@ -333,11 +337,11 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
             try
             {
                 escBody = this.responseBody;
-                escBody = escBody.Replace("&", "&");
-                escBody = escBody.Replace("<", "<");
-                escBody = escBody.Replace(">", ">");
-                escBody = escBody.Replace("'", "'");
-                escBody = escBody.Replace("\"", "\"");
+                escBody = escBody.Replace("&", "&amp;");
+                escBody = escBody.Replace("<", "&lt;");
+                escBody = escBody.Replace(">", "&gt;");
+                escBody = escBody.Replace("'", "&apos;");
+                escBody = escBody.Replace("\"", "&quot;");
                 this.escapedBody = escBody;
             }
             catch (ArgumentException ex)

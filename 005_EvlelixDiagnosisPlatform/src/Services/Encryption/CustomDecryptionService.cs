@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 
 using Evlelix.DiagnosisPlatform.Exceptions;
 using Evlelix.DiagnosisPlatform.Interfaces.Services.Encryption;
@@ -34,7 +35,7 @@ namespace Evlelix.DiagnosisPlatform.Services.Encryption
 
         public CustomDecryptionService(IRegistryService registryService, IConvert convert, IEncoding encoding)
         {
-            _rsaCryptoServiceProvider = new Lazy<RSACryptoServiceProvider>(GetRsaCryptoServiceProvider);
+            _rsaCryptoServiceProvider = new Lazy<RSACryptoServiceProvider>(GetRsaCryptoServiceProvider, LazyThreadSafetyMode.PublicationOnly);
 
             _registryService = registryService ??
                                throw new ArgumentNullException(nameof(registryService));
@@ -110,7 +111,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Encryption
         {
             RSACryptoServiceProvider rsaCryptoServiceProvider;
             // The container is opened only if the registry flag is positive; otherwise the call
-            // fails at once instead of creating a new key.
+            // fails at once. The existing machine container is opened, and a missing one fails
+            // instead of creating a new key.
             if (RegistryKeyExists())
             {
                 try
@@ -118,7 +120,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Encryption
                     rsaCryptoServiceProvider = new RSACryptoServiceProvider(
                         new CspParameters
                         {
-                            KeyContainerName = _containerName
+                            KeyContainerName = _containerName,
+                            Flags = CspProviderFlags.UseMachineKeyStore | CspProviderFlags.UseExistingKey
                         });
                 }
                 catch (CryptographicException ex)
