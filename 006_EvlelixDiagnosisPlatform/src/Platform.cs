@@ -241,7 +241,7 @@ namespace Evlelix.DiagnosisPlatform
 
             if (Log.IsInfoEnabled)
             {
-                this.WriteHeaderToLog();
+                this.WriteHeaderToLog(System.Reflection.Assembly.GetCallingAssembly());
             }
 
             var path = new PathWrap();
@@ -1130,7 +1130,7 @@ namespace Evlelix.DiagnosisPlatform
             }
             catch (Exception ex) when (ex is ArgumentNullException || ex is FormatException || ex is OverflowException || ex is PlatformRegistryException)
             {
-                throw new PlatformSystemInfoException("An error occurred while determining the country iso code.", ex.InnerException);
+                throw new PlatformSystemInfoException("An error occurred while determining the country iso code.", ex);
             }
         }
 
@@ -1467,10 +1467,10 @@ namespace Evlelix.DiagnosisPlatform
         /// Writes the header of the DiagnosisPlatform to log.
         /// *</summary>
         /// <returns>Writes Header nothing else starts with new line after the method is finished.</returns>
-        private void WriteHeaderToLog()
+        private void WriteHeaderToLog(System.Reflection.Assembly caller)
         {
             AssemblyName currentAssembly = typeof(Platform).Assembly.GetName();
-            AssemblyName callingAssembly = System.Reflection.Assembly.GetCallingAssembly().GetName();
+            AssemblyName callingAssembly = caller.GetName();
             var assemblyFileVersion = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location).FileVersion;
             var processBitness = System.Environment.Is64BitProcess ? "64" : "32";
             this.Log.Info($"##### '{currentAssembly.Name}' v'{currentAssembly.Version}' (FileVersion='{assemblyFileVersion}') was called from '{callingAssembly.Name}', a '{processBitness}' bit process.");

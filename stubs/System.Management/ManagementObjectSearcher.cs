@@ -6,6 +6,7 @@
 // has no value for answers null, and one that the query does not select throws "Not found" (with
 // "*" the class's properties are those that any of its instances in the file names).
 // Only the members this project calls.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -71,7 +72,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -81,6 +82,10 @@ namespace System.Management
         }
 
         public IEnumerator GetEnumerator() => objects.GetEnumerator();
+
+        public void Dispose()
+        {
+        }
     }
 
     public class ManagementObject

@@ -28,8 +28,9 @@ namespace Evlelix.DiagnosisPlatform.Wrappers
 		{
 			List<IManagementObject> managementObjectWrapper = new List<IManagementObject>();
 
-			foreach (ManagementObject managementObject in this.managementObjectSearcherInstance.Get().OfType<ManagementObject>())
-				managementObjectWrapper.Add(new ManagementObjectWrapper(managementObject));
+			using (ManagementObjectCollection managementObjects = this.managementObjectSearcherInstance.Get())
+				foreach (ManagementObject managementObject in managementObjects.OfType<ManagementObject>())
+					managementObjectWrapper.Add(new ManagementObjectWrapper(managementObject));
 
 			return managementObjectWrapper;
 		}

@@ -1,7 +1,9 @@
 namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
 {
     using System;
+    using System.Linq;
     using System.Net;
+    using System.Text.RegularExpressions;
 
     using Evlelix.DiagnosisPlatform.Shared.Exceptions.Services.OperatingSystem.Registry;
     using Evlelix.DiagnosisPlatform.Shared.Helpers;
@@ -128,8 +130,9 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
         }
 
         /// <summary>
-        /// Parses the override list, e.g. "a.com;b.com;&lt;local&gt;" gives bypassLocal true and
-        /// list "a.com", "b.com", "" (the trailing separator leaves an empty entry).
+        /// Parses the override list, e.g. "*.a.com;b.com;&lt;local&gt;" gives bypassLocal true and
+        /// the patterns of "*.a.com" and "b.com"; empty entries are dropped, and each wildcard
+        /// entry becomes the regular expression that the web proxy expects.
         /// </summary>
         private (bool, string[]) GetBypassLocalAndBypassList(string registryOverrideValue)
         {
@@ -140,7 +143,8 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
 
             var bypassList =
                 registryOverrideValue?.Replace(_bypassLocalDescriptor, null)
-                    ?.Split(_bypassListSeparator)
+                    ?.Split(new[] { _bypassListSeparator }, StringSplitOptions.RemoveEmptyEntries)
+                    .Select(entry => Regex.Escape(entry).Replace(@"\*", ".*")).ToArray()
                 ?? Array.Empty<string>();
 
             return (bypassLocal, bypassList);

@@ -2,6 +2,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
 {
     using System;
     using System.Net;
+    using System.Threading;
 
     using Evlelix.DiagnosisPlatform.Shared.Exceptions.Services.OperatingSystem.Registry;
     using Evlelix.DiagnosisPlatform.Shared.Exceptions.Services.OperatingSystem.WindowsSession;
@@ -49,12 +50,14 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
             _proxyFactory = proxyFactory ?? throw new ArgumentNullException(nameof(proxyFactory));
 
             // The session id is looked up once on first use and then reused, so a later change of
-            // the signed-in user is not seen by this instance.
+            // the signed-in user is not seen by this instance. A failed lookup is not kept, so it
+            // runs again on the next call.
             _activeSessonUserSid = new Lazy<string>(
                 () =>
                     {
                         return _windowsSessionService.GetSidFromActiveSession();
-                    });
+                    },
+                LazyThreadSafetyMode.PublicationOnly);
         }
 
         /// <summary>
