@@ -118,7 +118,7 @@ namespace Evlelix.DiagnosisPlatform
             // failure.
             if (ret != (uint)Win32ErrorCodes.ERROR_NO_MORE_ITEMS)
             {
-                throw new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error());
+                throw new System.ComponentModel.Win32Exception((int)ret);
             }
             if (relatedProductList.Count == 0)
             {
@@ -149,12 +149,12 @@ namespace Evlelix.DiagnosisPlatform
 
                 // now we know how big our buffer has to be - fetch the data
                 ret = MsiGetProductInfo(productCodeString, property, buffer, ref size);
-                // Only the second call is checked; if the first call returned something other than
-                // ERROR_MORE_DATA, the empty buffer is returned as it is.
-                if (ret != (uint)Win32ErrorCodes.ERROR_SUCCESS)
-                {
-                    throw new DiagnosisReleaseInfoException(string.Format("MsiGetProductInfo finished with error! Return code was '{0}'", ret));
-                }
+            }
+            // The last call is checked, so an unknown product or property fails like a failed
+            // second call.
+            if (ret != (uint)Win32ErrorCodes.ERROR_SUCCESS)
+            {
+                throw new DiagnosisReleaseInfoException(string.Format("MsiGetProductInfo finished with error! Return code was '{0}'", ret));
             }
             return buffer.ToString();
         }

@@ -139,6 +139,10 @@ VersionString=22.03.4
                     Assert.Equal("XENTRY 03/2022 22.03.4", release.ReleaseStringFull);
                     Assert.Equal((2022, 3, 4), (release.ReleaseYear, release.ReleaseMonth, release.ReleaseBuild));
 
+                    // a property that the product lacks is an error of its own
+                    dir.Write("products.ini", "[{11111111-2222-3333-4444-555555555555}]\nUpgradeCode={AAAAAAAA-BBBB-CCCC-DDDD-EEEEEEEEEEEE}\nVersionString=22.03.4\n");
+                    Assert.Contains("'1608'", Assert.Throws<DiagnosisReleaseInfoException>(() => diagnosis.GetRelease()).Message);
+
                     PlatformSetup.Set(Microsoft.Win32.Registry.LocalMachine, Framework + @"\UpgradeCode", "{00000000-bbbb-cccc-dddd-eeeeeeeeeeee}");
                     Assert.Throws<DiagnosisReleaseInfoException>(() => diagnosis.GetRelease());
                 }

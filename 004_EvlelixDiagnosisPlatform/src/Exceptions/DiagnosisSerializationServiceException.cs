@@ -13,9 +13,8 @@ namespace Evlelix.DiagnosisPlatform.Exceptions
     public class DiagnosisSerializationServiceException: DiagnosisCoreException
     {
         /// <summary>
-        /// Set only in constructors. The message-only and serialization constructors leave it at
-        /// the enum's default (zero), so a deserialized instance always reports zero here, whatever
-        /// code it was thrown with.
+        /// Set only in constructors. The message-only constructor leaves it at the enum's default
+        /// (zero); serialization writes it and the serialization constructor reads it back.
         /// </summary>
         private readonly ErrorCode _errorCode;
 
@@ -63,6 +62,18 @@ namespace Evlelix.DiagnosisPlatform.Exceptions
         protected DiagnosisSerializationServiceException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            _errorCode = (ErrorCode)info.GetValue(nameof(ErrorCode), typeof(ErrorCode));
+        }
+
+        /// <summary>
+        ///     Writes the error code with the exception's own data.
+        /// </summary>
+        /// <param name="info">                 Serialize parameters.</param>
+        /// <param name="context">              Serialize context.</param>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue(nameof(ErrorCode), _errorCode);
         }
 
         /// <summary>

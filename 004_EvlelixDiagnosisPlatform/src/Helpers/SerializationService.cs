@@ -297,7 +297,7 @@ namespace Evlelix.DiagnosisPlatform.Helpers
                                                                  ErrorCode.SchemaCheckError, e.InnerException ?? e);
             }
 
-            catch (Exception e) when (e is ArgumentOutOfRangeException || e is FormatException || e is OverflowException)
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException)
             {
                 throw new DiagnosisSerializationServiceException("Could not read version from meta info '" + filePath + "'.",
                                                                  ErrorCode.SchemaUnknownVersion, e);

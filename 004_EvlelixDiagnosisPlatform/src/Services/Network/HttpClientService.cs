@@ -80,9 +80,9 @@ namespace Evlelix.DiagnosisPlatform.Services.Network
                 webRequest.Timeout = WebRequestTimeout;
                 webRequest.Method = "GET";
                 var proxy = this.networkApiWrapper.GetProxy(webRequest.RequestUri);
-                // The proxy is only applied when one is returned and it does not equal the request
-                // URI itself; otherwise the request keeps the default proxy settings.
-                if (proxy != null && !proxy.Equals(webRequest.RequestUri))
+                // The proxy is only applied when one is returned and it is not the request's own
+                // host and port; otherwise the request keeps the default proxy settings.
+                if (proxy != null && !(string.Equals(proxy.Address, webRequest.RequestUri.Host, StringComparison.OrdinalIgnoreCase) && proxy.Port == webRequest.RequestUri.Port))
                 {
                     // With no proxy user name the current process credentials are sent, otherwise
                     // an explicit credential is built from the configured user name and password.
