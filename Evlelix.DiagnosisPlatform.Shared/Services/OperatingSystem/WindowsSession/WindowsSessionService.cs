@@ -21,30 +21,30 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSessi
         /// <inheritdoc />
         public string GetSidFromActiveSession()
         {
-            var sessionId = Kernel32Methodes.GetActiveConsoleSessionId();
-            if (sessionId == Kernel32Methodes.NoSessionConnected)
+            var sessionId = Kernel32Methods.GetActiveConsoleSessionId();
+            if (sessionId == Kernel32Methods.NoSessionConnected)
             {
                 throw new WindowsSessionServiceException("No session is attached to the physical console.");
             }
 
-            if (!Wtsapi32Methodes.WTSQueryUserToken(sessionId, out var token))
+            if (!Wtsapi32Methods.WTSQueryUserToken(sessionId, out var token))
             {
                 throw new WindowsSessionServiceException($"Querying the user token of session {sessionId} failed: {Marshal.GetLastWin32Error()}.");
             }
 
             try
             {
-                Advapi32Methodes.GetTokenInformation(token, TokenInformationClass.TokenUser, IntPtr.Zero, 0, out var length);
+                Advapi32Methods.GetTokenInformation(token, TokenInformationClass.TokenUser, IntPtr.Zero, 0, out var length);
                 var tokenInformation = Marshal.AllocHGlobal(length);
                 try
                 {
-                    if (!Advapi32Methodes.GetTokenInformation(token, TokenInformationClass.TokenUser, tokenInformation, length, out length))
+                    if (!Advapi32Methods.GetTokenInformation(token, TokenInformationClass.TokenUser, tokenInformation, length, out length))
                     {
                         throw new WindowsSessionServiceException($"Reading the token user failed: {Marshal.GetLastWin32Error()}.");
                     }
 
                     var tokenUser = (TokenUser)Marshal.PtrToStructure(tokenInformation, typeof(TokenUser));
-                    if (!Advapi32Methodes.ConvertSidToStringSid(tokenUser.User.Sid, out var stringSid))
+                    if (!Advapi32Methods.ConvertSidToStringSid(tokenUser.User.Sid, out var stringSid))
                     {
                         throw new WindowsSessionServiceException($"Converting the user SID failed: {Marshal.GetLastWin32Error()}.");
                     }
@@ -55,7 +55,7 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSessi
                     }
                     finally
                     {
-                        Kernel32Methodes.LocalFree(stringSid);
+                        Kernel32Methods.LocalFree(stringSid);
                     }
                 }
                 finally
@@ -65,7 +65,7 @@ namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSessi
             }
             finally
             {
-                Kernel32Methodes.CloseHandle(token);
+                Kernel32Methods.CloseHandle(token);
             }
         }
     }

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.Native
 {
-    static class Kernel32Methodes
+    static class Kernel32Methods
     {
         /// <summary>
         /// Value when no session is connected.

@@ -4,7 +4,7 @@ using Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.N
 
 namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.Native
 {
-    static class Advapi32Methodes
+    static class Advapi32Methods
     {
         const string Advapi32LibraryName = "advapi32.dll";
 

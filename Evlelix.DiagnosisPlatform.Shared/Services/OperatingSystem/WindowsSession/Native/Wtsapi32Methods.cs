@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Evlelix.DiagnosisPlatform.Shared.Services.OperatingSystem.WindowsSession.Native
 {
-    static class Wtsapi32Methodes
+    static class Wtsapi32Methods
     {
         const string Wtsapi32LibraryName = "wtsapi32.dll";
 
