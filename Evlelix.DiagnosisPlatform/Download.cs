@@ -121,7 +121,7 @@ namespace Evlelix.DiagnosisPlatform
 
             if (content.IndexOf("\"downloadid\"", StringComparison.OrdinalIgnoreCase) >= 0 && content.IndexOf("\"error\"", StringComparison.Ordinal) < 0)
             {
-                return new ResponseDto { ErrorResponse = serializationService.Deserialize<CatalogNotReadyErorrResponseDto>(content) };
+                return new ResponseDto { ErrorResponse = serializationService.Deserialize<CatalogNotReadyErrorResponseDto>(content) };
             }
 
             switch (response.StatusCode)
@@ -144,7 +144,7 @@ namespace Evlelix.DiagnosisPlatform
 
             switch (response.ErrorResponse)
             {
-                case CatalogNotReadyErorrResponseDto catalogNotReady:
+                case CatalogNotReadyErrorResponseDto catalogNotReady:
                     throw new CatalogNotReadyException(catalogNotReady.DownloadId);
                 case DefaultErrorResponseDto error:
                     throw new DownloadServiceResponseException(error.ErrorCode, error.ErrorDescription);

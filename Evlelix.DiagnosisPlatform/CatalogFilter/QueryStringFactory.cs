@@ -16,11 +16,11 @@ namespace Evlelix.DiagnosisPlatform.CatalogFilter
         /// The prefix is prepended verbatim, so a value of "a.bin" becomes the query "f=a.bin"; the
         /// value itself is not encoded or checked here.
         /// </summary>
-        private const string CatalogFileItemFilenamePerfix = "f=";
+        private const string CatalogFileItemFilenamePrefix = "f=";
 
-        private const string CatalogFileItemHashsumPerfix = "i=";
+        private const string CatalogFileItemHashsumPrefix = "i=";
 
-        private const string CatalogFileItemUrlPerfix = "u=";
+        private const string CatalogFileItemUrlPrefix = "u=";
 
         /// <summary>
         /// The different query sources and a conversion function that creates the appropriate <see cref="QueryString" /> object.
@@ -28,10 +28,10 @@ namespace Evlelix.DiagnosisPlatform.CatalogFilter
         private readonly IReadOnlyDictionary<QuerySource, Func<string, QueryString>> querySourceMap =
             new Dictionary<QuerySource, Func<string, QueryString>>
                 {
-                    [QuerySource.Filename] = value => new FilenameQueryString($"{CatalogFileItemFilenamePerfix}{value}"),
-                    [QuerySource.Hashsum] = value => new HashsumQueryString($"{CatalogFileItemHashsumPerfix}{value}"),
+                    [QuerySource.Filename] = value => new FilenameQueryString($"{CatalogFileItemFilenamePrefix}{value}"),
+                    [QuerySource.Hashsum] = value => new HashsumQueryString($"{CatalogFileItemHashsumPrefix}{value}"),
                     [QuerySource.Metadata] = value => new MetadataQueryString(value),
-                    [QuerySource.Url] = value => new UrlQueryString($"{CatalogFileItemUrlPerfix}{value}")
+                    [QuerySource.Url] = value => new UrlQueryString($"{CatalogFileItemUrlPrefix}{value}")
                 };
 
         /// <summary>

@@ -4,10 +4,10 @@ namespace Evlelix.DiagnosisPlatform.Objects
     using Newtonsoft.Json;
 
     /// <summary>
-    /// Represents a catalog not ready erorr response DTO.
+    /// Represents a catalog not ready error response DTO.
     /// </summary>
     [ExcludeFromCodeCoverage]
-    internal class CatalogNotReadyErorrResponseDto : ErrorResponseDto
+    internal class CatalogNotReadyErrorResponseDto : ErrorResponseDto
     {
         /// <summary>
         /// Gets or sets the download identifier.
