@@ -16,7 +16,7 @@ namespace Evlelix.DiagnosisPlatform
     /// </summary>
     internal class DiagnosisLmWorker
     {
-        private static readonly ILog Loggger = LogManager.GetLogger<DiagnosisLmWorker>();
+        private static readonly ILog Logger = LogManager.GetLogger<DiagnosisLmWorker>();
         private readonly Lazy<IStartKey> startKeyInstance;
         /// <summary>
         /// App id used only to read the old-format licence string in GetLicenseAuthorizationBit.
@@ -29,7 +29,7 @@ namespace Evlelix.DiagnosisPlatform
             // start key, not here.
             if (!Directory.Exists(pathToNativeLibrary))
             {
-                Loggger.Warn("Configured directory path 'PathToHPSK'=" + pathToNativeLibrary + " in DiagnosisPlatformApiCfg.xml does not exist.");
+                Logger.Warn("Configured directory path 'PathToHPSK'=" + pathToNativeLibrary + " in DiagnosisPlatformApiCfg.xml does not exist.");
             }
 
             // Lazy defers loading the native library until the first call that needs it, so
@@ -52,7 +52,7 @@ namespace Evlelix.DiagnosisPlatform
             try
             {
                 var lHardwareIdText = "000000000000";
-                Loggger.Debug("Try to read StartKey...");
+                Logger.Debug("Try to read StartKey...");
                 ILicense licenseTemp = startKeyInstance.Value.ReadLicenseWithoutCheck(appId);
                 return lHardwareIdText.Equals(licenseTemp.HardwareId);
             }
@@ -79,13 +79,13 @@ namespace Evlelix.DiagnosisPlatform
             {
                 // Get the xdAppId
                 var xdAppId = startKeyInstance.Value.GetInDiaAppId();
-                Loggger.Debug($"{nameof(CheckStartKeyValidityXDInternal)}: GetInDiaAppId='{xdAppId}'");
+                Logger.Debug($"{nameof(CheckStartKeyValidityXDInternal)}: GetInDiaAppId='{xdAppId}'");
 
                 // Read without check, because validity is decided below by CheckLicense, and here
                 // a failed read maps to result 1 instead of an exception.
                 ILicense licenseXd = startKeyInstance.Value.ReadLicenseWithoutCheck(xdAppId);
                 startKey = startKeyInstance.Value.RemoveFormat(licenseXd.LicenseString);
-                Loggger.Trace("CheckStartKeyValidityXDInternal: ReadLicenseWithoutCheck='" + startKey + "'");
+                Logger.Trace("CheckStartKeyValidityXDInternal: ReadLicenseWithoutCheck='" + startKey + "'");
             }
             catch (LicenseAccessException ex)
             {
@@ -98,7 +98,7 @@ namespace Evlelix.DiagnosisPlatform
             // it is thrown if xPress Add Data is missing
             catch (InvalidLicenseException ex)
             {
-                Loggger.Debug($"'{nameof(CheckStartKeyValidityXDInternal)}' : 'InvalidLicenseException' was thrown: '{ex.Message}'");
+                Logger.Debug($"'{nameof(CheckStartKeyValidityXDInternal)}' : 'InvalidLicenseException' was thrown: '{ex.Message}'");
                 return licenseValidityValueAppDataMissing;
             }
             catch (ArgumentException ex)
@@ -111,7 +111,7 @@ namespace Evlelix.DiagnosisPlatform
             {
                 // if everything went well then here we have xeryAS license string
                 var checkLicenseResult = startKeyInstance.Value.CheckLicense(startKey);
-                Loggger.Debug($"'{nameof(CheckStartKeyValidityXDInternal)}' : CheckLicense returns {nameof(checkLicenseResult)}='{checkLicenseResult}'");
+                Logger.Debug($"'{nameof(CheckStartKeyValidityXDInternal)}' : CheckLicense returns {nameof(checkLicenseResult)}='{checkLicenseResult}'");
 
                 switch (checkLicenseResult)
                 {
@@ -136,7 +136,7 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                Loggger.Debug($"{nameof(CheckStartKeyValidityXDInternal)} : licenseXd was NULL");
+                Logger.Debug($"{nameof(CheckStartKeyValidityXDInternal)} : licenseXd was NULL");
                 returnValue = licenseValidityValueAppDataMissing;
             }
             return returnValue;
@@ -181,18 +181,18 @@ namespace Evlelix.DiagnosisPlatform
             {
                 try
                 {
-                    Loggger.Debug($"{nameof(GetFreezeDateInternal)} : A Freeze has occurred");
+                    Logger.Debug($"{nameof(GetFreezeDateInternal)} : A Freeze has occurred");
                     var xdAppId = startKeyInstance.Value.GetInDiaAppId();
-                    Loggger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(xdAppId)} = '{xdAppId}'");
+                    Logger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(xdAppId)} = '{xdAppId}'");
 
                     string licString = startKeyInstance.Value.ReadLicenseString(xdAppId);
-                    Loggger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(licString)} = '{licString}'");
+                    Logger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(licString)} = '{licString}'");
 
                     var tempSK = startKeyInstance.Value.RemoveFormat(licString);
-                    Loggger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(tempSK)} = '{tempSK}'");
+                    Logger.Debug($"{nameof(GetFreezeDateInternal)} : {nameof(tempSK)} = '{tempSK}'");
 
                     tempLicStartDate = startKeyInstance.Value.GetLicenseStartDate(tempSK);
-                    Loggger.Debug($"{nameof(GetFreezeDateInternal)} : licStartDate = '{tempLicStartDate}'");
+                    Logger.Debug($"{nameof(GetFreezeDateInternal)} : licStartDate = '{tempLicStartDate}'");
                 }
                 catch (ArgumentException ex)
                 {
@@ -216,10 +216,10 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                Loggger.Debug($"{nameof(GetFreezeDateInternal)} : No Freeze has occurred");
+                Logger.Debug($"{nameof(GetFreezeDateInternal)} : No Freeze has occurred");
                 freezeDateDll = -1;
             }
-            Loggger.Debug($"{nameof(GetFreezeDateInternal)} : returnValue = '{freezeDateDll}'");
+            Logger.Debug($"{nameof(GetFreezeDateInternal)} : returnValue = '{freezeDateDll}'");
             return freezeDateDll;
         }
 
@@ -228,7 +228,7 @@ namespace Evlelix.DiagnosisPlatform
 
             try
             {
-                Loggger.Debug("Try to read StartKey...");
+                Logger.Debug("Try to read StartKey...");
                 return new StartKey(startKeyInstance.Value.ReadLicenseWithoutCheck(appId));
             }
             catch (ArgumentException ex)
@@ -252,24 +252,24 @@ namespace Evlelix.DiagnosisPlatform
             {
                 bool returnValue;
                 int getPublicationVersion = GetPublicationVersion();
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)} : {nameof(getPublicationVersion)} {getPublicationVersion}");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)} : {nameof(getPublicationVersion)} {getPublicationVersion}");
                 // Publication version 3 or higher uses the flag array; older licences use the
                 // authorization bit string.
                 if (getPublicationVersion >= 3) // Changes from 12-30-2022
                 {
                     bool[] bolBitArray = GetLicParams();
-                    Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : {nameof(bolBitArray)} is initialized");
+                    Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : {nameof(bolBitArray)} is initialized");
                     returnValue = TestBitAgainstEnum(bolBitArray, sD_VERSION_VEHICLE_BRANCH);
                 }
                 else
                 {
                     string stringBit = GetLicenseAuthorizationBit(); // string is of the form '1010'
-                    Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : Check the string bits");
+                    Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : Check the string bits");
 
                     // check the functionList2Bit and search for SD_VERSION_VEHICLE_BRANCH
                     returnValue = stringBit.Substring(sD_VERSION_VEHICLE_BRANCH, 1) == "1";
                 }
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)} : {returnValue}");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)} : {returnValue}");
 
                 return returnValue;
             }
@@ -314,7 +314,7 @@ namespace Evlelix.DiagnosisPlatform
             try
             {
                 ILicense licenseObj = ValidateLicense(startKey, appId);
-                Loggger.Debug($"Try to save the following StartKey: '{startKey}'");
+                Logger.Debug($"Try to save the following StartKey: '{startKey}'");
                 startKeyInstance.Value.StoreLicense(licenseObj.LicenseString);
             }
             catch (ArgumentException ex)
@@ -341,48 +341,48 @@ namespace Evlelix.DiagnosisPlatform
             /*First check for given scenarios like 'Car and other bits are true' or 'Only Car string is true'*/
             if (bitArray[2] && bitArray[3])
             {
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray both car bits are set");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray both car bits are set");
                 returnValue = true;
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
             }
 
             else if (bitArray[2])
             {
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray only the car bit is set");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray only the car bit is set");
                 switch (sdVersionVehicleBranch)
                 {
                     case 0:
                     case 2:
                     case 6:
                         returnValue = true;
-                        Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
+                        Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
                         break;
                     default:
                         returnValue = false;
-                        Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
+                        Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
                         break;
                 }
             }
             else if (bitArray[3])
             {
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray everything but car is true");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray everything but car is true");
                 switch (sdVersionVehicleBranch)
                 {
                     case 0:
                         returnValue = false;
-                        Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
+                        Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
                         break;
                     default:
                         returnValue = true;
-                        Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
+                        Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : TRUE");
                         break;
                 }
             }
             else
             {
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray nothing is set");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : bolBitArray nothing is set");
                 returnValue = false;
-                Loggger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
+                Logger.Debug($"{nameof(HasVehicleCategoryBitInternal)}() : FALSE");
             }
             return returnValue;
         }
@@ -397,13 +397,13 @@ namespace Evlelix.DiagnosisPlatform
             {
                 // Get the XD vehicle appId
                 var xdAppId = startKeyInstance.Value.GetInDiaAppId();
-                Loggger.Debug($"GetPublicationVersion() : {nameof(xdAppId)} = '{xdAppId}'");
+                Logger.Debug($"GetPublicationVersion() : {nameof(xdAppId)} = '{xdAppId}'");
 
                 ILicense license = startKeyInstance.Value.ReadLicense(xdAppId);
-                Loggger.Debug($"GetPublicationVersion() : aLicense = '{license}'");
+                Logger.Debug($"GetPublicationVersion() : aLicense = '{license}'");
 
                 int intReturnValue = license.PublicationVersion;
-                Loggger.Debug($"GetPublicationVersion() : intReturnValue = '{intReturnValue}'");
+                Logger.Debug($"GetPublicationVersion() : intReturnValue = '{intReturnValue}'");
 
                 return intReturnValue;
             }
@@ -431,15 +431,15 @@ namespace Evlelix.DiagnosisPlatform
             {
                 // Get the xdAppId.
                 var xdAppId = startKeyInstance.Value.GetInDiaAppId();
-                Loggger.Debug($"GetLicParams() : {nameof(xdAppId)} = '{xdAppId}'");
+                Logger.Debug($"GetLicParams() : {nameof(xdAppId)} = '{xdAppId}'");
 
                 ILicense license = startKeyInstance.Value.ReadLicense(xdAppId);
-                Loggger.Debug($"GetLicParams() : aLicense = '{license}'");
+                Logger.Debug($"GetLicParams() : aLicense = '{license}'");
 
                 // Reversing changes the array the licence returned, so a later read of
                 // license.LicenseParameter on the same object sees the reversed order.
                 bool[] bits = license.LicenseParameter;
-                Loggger.Debug("GetLicParams() : licParams array was retrieved");
+                Logger.Debug("GetLicParams() : licParams array was retrieved");
 
                 // The Elements in this flags increases from right to left.
                 Array.Reverse((Array)bits);
@@ -470,10 +470,10 @@ namespace Evlelix.DiagnosisPlatform
             try
             {
                 string licString = startKeyInstance.Value.ReadOldLicenseString(dasAppId);
-                Loggger.Debug($"GetLicenseAuthorizationBit() : oldLicenseString = '{licString}'");
+                Logger.Debug($"GetLicenseAuthorizationBit() : oldLicenseString = '{licString}'");
 
                 string feature = startKeyInstance.Value.GetLicenseAuthorizationBits(licString);
-                Loggger.Debug($"GetLicenseAuthorizationBit() : getLicenseAuthorizationBits = '{feature}'");
+                Logger.Debug($"GetLicenseAuthorizationBit() : getLicenseAuthorizationBits = '{feature}'");
 
                 return feature;
             }
@@ -491,7 +491,7 @@ namespace Evlelix.DiagnosisPlatform
         {
             try
             {
-                Loggger.Debug("Try to validate StartKey...");
+                Logger.Debug("Try to validate StartKey...");
                 ILicense licenseObj = startKeyInstance.Value.ValidateLicense(startKey);
                 if (licenseObj.ApplicationId != appId)
                 {

@@ -163,7 +163,7 @@ namespace Evlelix.DiagnosisPlatform
 
                                     // Subkey names are taken as they are, without the number
                                     // parsing GetAddons applies.
-                                    addonList.Add($"{addon}");
+                                    addonList.Add(addon);
                                 }
                             }
                         }

@@ -2,6 +2,7 @@ using Common.Logging;
 using Evlelix.DiagnosisPlatform.Exceptions;
 using Evlelix.DiagnosisPlatform.Helpers;
 using Evlelix.DiagnosisPlatform.Shared.Helpers;
+using Evlelix.DiagnosisPlatform.Simulation;
 using SystemInterface;
 using SystemInterface.IO;
 using System;
@@ -91,7 +92,7 @@ namespace Evlelix.DiagnosisPlatform
         }
         internal bool CheckStartKeyTemporarySim()
         {
-            string cstString = GetValueFromConfig("CheckStartKeyTemporary");
+            string cstString = GetValueFromConfig(ConfigurationKeys.CheckStartKeyTemporary);
             bool backVal;
             if (bool.TryParse(cstString, out backVal))
             {
@@ -105,7 +106,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal int CheckStartKeyValidityXDSim()
         {
-            string ckvString = GetValueFromConfig("CheckStartKeyValidityXD");
+            string ckvString = GetValueFromConfig(ConfigurationKeys.CheckStartKeyValidityXD);
             int backVal;
             if (int.TryParse(ckvString, out backVal))
             {
@@ -119,12 +120,12 @@ namespace Evlelix.DiagnosisPlatform
 
         internal int DownloadAndSaveXdStartKeySim()
         {
-            return GetIntegerFromConfig("DownloadAndSaveXdStartKey");
+            return GetIntegerFromConfig(ConfigurationKeys.DownloadAndSaveXdStartKey);
         }
 
         internal long GetAllAddonsInstalledDateSim()
         {
-            string s = GetValueFromConfig("GetAllAddonsInstalledDate");
+            string s = GetValueFromConfig(ConfigurationKeys.GetAllAddonsInstalledDate);
             try
             {
                 // Only registry and configuration errors from the conversion are wrapped, while
@@ -139,7 +140,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal int GetAppIdWisSim()
         {
-            string s = GetValueFromConfig("GetAppIdWis");
+            string s = GetValueFromConfig(ConfigurationKeys.GetAppIdWis);
             if (int.TryParse(s, out int backVal))
             {
                 return backVal;
@@ -152,7 +153,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal int GetAppIdXentrySim()
         {
-            string s = GetValueFromConfig("GetAppIdXentry");
+            string s = GetValueFromConfig(ConfigurationKeys.GetAppIdXentry);
             if (int.TryParse(s, out int backVal))
             {
                 return backVal;
@@ -166,7 +167,7 @@ namespace Evlelix.DiagnosisPlatform
         internal int GetFlashLimitSDSim()
         {
 
-            string s = GetValueFromConfig("GetFlashLimitSD");
+            string s = GetValueFromConfig(ConfigurationKeys.GetFlashLimitSD);
             if (int.TryParse(s, out int backVal))
             {
                 return backVal;
@@ -180,7 +181,7 @@ namespace Evlelix.DiagnosisPlatform
         internal int GetFlashLimitXentrySim()
         {
 
-            string s = GetValueFromConfig("GetFlashLimitXentry");
+            string s = GetValueFromConfig(ConfigurationKeys.GetFlashLimitXentry);
             if (int.TryParse(s, out int backVal))
             {
                 return backVal;
@@ -193,7 +194,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal long GetFreezeDateSim()
         {
-            string s = GetValueFromConfig("GetFreezeDate");
+            string s = GetValueFromConfig(ConfigurationKeys.GetFreezeDate);
             try
             {
                 // Conversion failures are reported without the inner exception.
@@ -211,7 +212,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal long GetInstallationDateSim()
         {
-            string s = GetValueFromConfig("GetInstallationDate");
+            string s = GetValueFromConfig(ConfigurationKeys.GetInstallationDate);
             try
             {
                 return s.GetUtcUnixTimestamp();
@@ -225,7 +226,7 @@ namespace Evlelix.DiagnosisPlatform
         internal string[] GetInstalledAddonsSim()
         {
 
-            string s = GetValueFromConfig("GetInstalledAddOns");
+            string s = GetValueFromConfig(ConfigurationKeys.GetInstalledAddOns);
 
             // Entries are not trimmed, so "a, b" yields " b", and an empty element yields one
             // empty entry.
@@ -234,7 +235,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal long GetLastUpdateSim()
         {
-            string s = GetValueFromConfig("GetLastUpdate");
+            string s = GetValueFromConfig(ConfigurationKeys.GetLastUpdate);
             try
             {
                 return s.GetUtcUnixTimestamp();
@@ -251,7 +252,7 @@ namespace Evlelix.DiagnosisPlatform
 
             try
             {
-                diagnosisReleaseInfo.ReleaseStringFull = GetValueFromConfig("GetRelease");
+                diagnosisReleaseInfo.ReleaseStringFull = GetValueFromConfig(ConfigurationKeys.GetRelease);
 
                 // Split with no arguments splits on any whitespace, so runs of spaces leave empty
                 // entries, which the loop below drops.
@@ -320,7 +321,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal bool IsCarSim()
         {
-            string iCString = GetValueFromConfig("IsCar");
+            string iCString = GetValueFromConfig(ConfigurationKeys.IsCar);
             bool backVal;
             if (bool.TryParse(iCString, out backVal))
             {
@@ -336,7 +337,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal bool IsCommercialVehicleSim()
         {
-            string icvString = GetValueFromConfig("IsCommercialVehicle");
+            string icvString = GetValueFromConfig(ConfigurationKeys.IsCommercialVehicle);
             bool backVal;
             if (bool.TryParse(icvString, out backVal))
             {
@@ -351,7 +352,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal bool IsUpdateAllowedSim()
         {
-            string iuaString = GetValueFromConfig("IsUpdateAllowed");
+            string iuaString = GetValueFromConfig(ConfigurationKeys.IsUpdateAllowed);
             bool backVal;
             if (bool.TryParse(iuaString, out backVal))
             {
@@ -367,7 +368,7 @@ namespace Evlelix.DiagnosisPlatform
 
         internal bool IsUpdateMandatorySim()
         {
-            string iumString = GetValueFromConfig("IsUpdateMandatory");
+            string iumString = GetValueFromConfig(ConfigurationKeys.IsUpdateMandatory);
             bool backVal;
             if (bool.TryParse(iumString, out backVal))
             {

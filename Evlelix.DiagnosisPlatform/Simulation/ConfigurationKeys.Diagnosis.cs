@@ -1,9 +1,7 @@
-using System.Linq;
-
 namespace Evlelix.DiagnosisPlatform.Simulation
 {
     /// <summary>
-    /// Contains the Key names from app.config file
+    /// Key names of the diagnosis simulation file (DiagnosisAPISim.xml)
     /// </summary>
     internal static partial class ConfigurationKeys
     {
