@@ -75,7 +75,7 @@ namespace Evlelix.DiagnosisPlatform
             vehicleNetworkSettingsService =
                 new Lazy<IVehicleNetworkSettingsService>(() => this.vehicleNetworkSettingsServiceFactory.Value.Create());
 
-            appServerManager = new ApplicationServerManger(this.configurationService, this.fileHandling);
+            appServerManager = new ApplicationServerManager(this.configurationService, this.fileHandling);
 
 
             var connectivityService = new Lazy<ConnectivityService>(() => new ConnectivityService());
@@ -119,9 +119,9 @@ namespace Evlelix.DiagnosisPlatform
         private static readonly Common.Logging.ILog Log = LogManagerExtensions.DetectLogger<Network>();
 
         /// <summary>
-        /// ApplicationServerManager wrapper instance for ApplicationServerManger method calling
+        /// ApplicationServerManager wrapper instance for ApplicationServerManager method calling
         /// </summary>
-        private readonly IApplicationServerManger appServerManager;
+        private readonly IApplicationServerManager appServerManager;
 
         private readonly IConfigurationsService configurationService = new ConfigurationsService();
         private readonly IFileHandling fileHandling = new FileHandling();

@@ -56,7 +56,7 @@ namespace Evlelix.DiagnosisPlatform
             _pathInstance = pathInstance ?? throw new ArgumentNullException(nameof(pathInstance));
             _fileInstance = fileInstance ?? throw new ArgumentNullException(nameof(fileInstance));
             _environmentInstance = environmentInstance ?? throw new ArgumentNullException(nameof(environmentInstance));
-            _simulationEnabled = new Lazy<bool>(() => IsSimulationEnabeld());
+            _simulationEnabled = new Lazy<bool>(() => IsSimulationEnabled());
             _networkSimulationContent = new Lazy<XDocument>(LoadSimulationConfiguration);
             _simulationFilePath = new Lazy<string>(GetSimulationFilePath);
         }
@@ -102,7 +102,7 @@ namespace Evlelix.DiagnosisPlatform
             }
         }
 
-        private bool IsSimulationEnabeld()
+        private bool IsSimulationEnabled()
         {
             try
             {

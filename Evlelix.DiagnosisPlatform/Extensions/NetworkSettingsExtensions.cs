@@ -14,9 +14,7 @@ namespace Evlelix.DiagnosisPlatform.Extensions
         {
             // A null input serializes to "null" and deserializes back to null, so cloning null
             // returns null.
-            var strnetsettings = JsonConvert.SerializeObject(obj);
-
-            return JsonConvert.DeserializeObject<NetworkSettings>(strnetsettings);
+            return JsonConvert.DeserializeObject<NetworkSettings>(JsonConvert.SerializeObject(obj));
         }
 
         public static bool Compare(this NetworkSettings obj, NetworkSettings another)
@@ -31,12 +29,12 @@ namespace Evlelix.DiagnosisPlatform.Extensions
             }
             else
             {
-                var strnetsettingsThis = JsonConvert.SerializeObject(obj);
-                var strnetsettingsAnother = JsonConvert.SerializeObject(another);
+                var serializedThis = JsonConvert.SerializeObject(obj);
+                var serializedAnother = JsonConvert.SerializeObject(another);
 
                 // Both objects are of the same type and are serialized the same way, so equal
                 // member values give identical strings.
-                return strnetsettingsThis == strnetsettingsAnother;
+                return serializedThis == serializedAnother;
             }
         }
     }

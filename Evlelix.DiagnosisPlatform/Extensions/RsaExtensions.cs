@@ -28,7 +28,7 @@ namespace Evlelix.DiagnosisPlatform.Extensions
         /// ICryptoApi instance.
         /// </summary>
         private static readonly ICryptoApi _cryptoApi = new CryptoApiAdapter();
-        private const string PemSeperator = "-----";
+        private const string PemSeparator = "-----";
         private const string RsaOid = "1.2.840.113549.1.1.1";
         private const string RsaPublickeyPemFooter = "-----END RSA PUBLIC KEY-----";
         private const string RsaPublickeyPemHeader = "-----BEGIN RSA PUBLIC KEY-----";
@@ -67,7 +67,7 @@ namespace Evlelix.DiagnosisPlatform.Extensions
         private static byte[] GetDerBlobFromBody(string input) => Convert.FromBase64String(
             string.Concat(input.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(s => s.Trim())
-                .Where(line => !line.StartsWith(PemSeperator))));
+                .Where(line => !line.StartsWith(PemSeparator))));
 
         /// <summary>
         /// The header and footer must match as a pair. A "BEGIN PUBLIC KEY" header with an "END RSA

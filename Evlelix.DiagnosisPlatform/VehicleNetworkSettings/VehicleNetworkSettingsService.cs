@@ -51,14 +51,14 @@ namespace Evlelix.DiagnosisPlatform.VehicleNetworkSettings
         public NetworkSettings GetVehicleNetworkSettings()
         {
             NetworkSettings networkSettings = ReadVehicleNetworkSettingsFromFile();
-            ProxyCrediantialCheck(networkSettings);
+            ProxyCredentialCheck(networkSettings);
             return networkSettings;
         }
 
         public NetworkSettings GetVehicleNetworkSettings(string publicKey)
         {
             NetworkSettings networkSettings = ReadVehicleNetworkSettingsFromFile();
-            ProxyCrediantialCheck(networkSettings, publicKey);
+            ProxyCredentialCheck(networkSettings, publicKey);
             var encryptionService = _encryptionServiceFactory.Create(publicKey);
             // The file content is first decrypted on read, then re-encrypted with the caller's
             // key; false keeps the LAN proxy user name in plain text while the Wi-Fi one is still
@@ -71,7 +71,7 @@ namespace Evlelix.DiagnosisPlatform.VehicleNetworkSettings
         /// credentials only leave this service encrypted. An empty user name still counts as
         /// present here.
         /// </summary>
-        private static void ProxyCrediantialCheck(NetworkSettings networkSettings, string publicKey = null)
+        private static void ProxyCredentialCheck(NetworkSettings networkSettings, string publicKey = null)
         {
             if ((networkSettings?.LanSettings?.ProxySettings?.User != null)
                 || (networkSettings?.WifiSettings?.ProxySettings?.User != null))
@@ -102,7 +102,7 @@ namespace Evlelix.DiagnosisPlatform.VehicleNetworkSettings
             {
                 // Write errors are only logged inside this call, so a failed write shows up as a
                 // mismatch on read-back and takes part in the retry.
-                StoreVehicleNetworkSettngsToFile(vehicleNetworkSettings);
+                StoreVehicleNetworkSettingsToFile(vehicleNetworkSettings);
                 // A missing file here throws NotConfiguredException and ends the retries at once.
                 var storedVehicleNetworkSettings = ReadVehicleNetworkSettingsFromFile();
                 if (NetworkSettingsExtensions.Compare(vehicleNetworkSettings, storedVehicleNetworkSettings))
@@ -204,7 +204,7 @@ namespace Evlelix.DiagnosisPlatform.VehicleNetworkSettings
             throw new NotConfiguredException("No vehicle network settings found.");
         }
 
-        private void StoreVehicleNetworkSettngsToFile(NetworkSettings vehicleNetworkSettings)
+        private void StoreVehicleNetworkSettingsToFile(NetworkSettings vehicleNetworkSettings)
         {
             try
             {

@@ -80,8 +80,8 @@ namespace Evlelix.DiagnosisPlatform.Services.Connection
                     return networkManager.GetXentryControlNetworkProfileType();
                 }
 
-                var uninterruptedPowerSupplyOlni = -10;
-                return uninterruptedPowerSupplyOlni;
+                const int unknownPlatform = -10;
+                return unknownPlatform;
             }
             catch (Exception)
             {

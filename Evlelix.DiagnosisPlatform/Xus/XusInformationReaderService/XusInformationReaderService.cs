@@ -20,7 +20,7 @@ namespace Evlelix.DiagnosisPlatform.Xus.XusInformationReaderService
         /// FileNotFoundException must be listed itself. Any exception not listed here passes
         /// through unwrapped.
         /// </summary>
-        private readonly IReadOnlyCollection<Type> ExpectedFileReadAllTextExcetions = new HashSet<Type>
+        private readonly IReadOnlyCollection<Type> ExpectedFileReadAllTextExceptions = new HashSet<Type>
         {
             typeof(ArgumentException),
             typeof(ArgumentNullException),
@@ -46,10 +46,10 @@ namespace Evlelix.DiagnosisPlatform.Xus.XusInformationReaderService
         {
             try
             {
-                var xuSfileContent = fileInstance.ReadAllText(filePath);
-                return xuSfileContent?.DeserializeJson<XusConfigurationDto>();
+                var xusFileContent = fileInstance.ReadAllText(filePath);
+                return xusFileContent?.DeserializeJson<XusConfigurationDto>();
             }
-            catch (Exception e) when (e is JsonException || ExpectedFileReadAllTextExcetions.Contains(e.GetType()))
+            catch (Exception e) when (e is JsonException || ExpectedFileReadAllTextExceptions.Contains(e.GetType()))
             {
                 // The file path is kept in the message and the original exception is kept as the
                 // inner exception, so both stay available to the caller.
@@ -65,10 +65,10 @@ namespace Evlelix.DiagnosisPlatform.Xus.XusInformationReaderService
         {
             try
             {
-                var xuSfileContent = fileInstance.ReadAllText(filePath);
-                return xuSfileContent?.DeserializeXml<OnlineUpdateDto>();
+                var xusFileContent = fileInstance.ReadAllText(filePath);
+                return xusFileContent?.DeserializeXml<OnlineUpdateDto>();
             }
-            catch (Exception e) when (e is InvalidOperationException || ExpectedFileReadAllTextExcetions.Contains(e.GetType()))
+            catch (Exception e) when (e is InvalidOperationException || ExpectedFileReadAllTextExceptions.Contains(e.GetType()))
             {
                 throw new NetworkSettingsException("Error reading configuration form file '" + filePath + "'", e);
             }

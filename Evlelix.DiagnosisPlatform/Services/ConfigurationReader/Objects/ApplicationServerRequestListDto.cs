@@ -8,16 +8,16 @@ using System.Xml.Serialization;
 namespace Evlelix.DiagnosisPlatform.Services.ConfigurationReader.Objects
 {
     // Klasse fuer Applikationsserver-Request-Info-XML
-    [Aspects.MethodeTraceAttribute]
-    [Aspects.MethodeMetricAttribute]
+    [Aspects.MethodTraceAttribute]
+    [Aspects.MethodMetricAttribute]
     [Serializable]
     [ExcludeFromCodeCoverage]
     [XmlRoot("servers")]
     public class ApplicationServerRequestListDto
     {
         private List<ServerDto> servers;
-        [Aspects.MethodeTraceAttribute]
-        [Aspects.MethodeMetricAttribute]
+        [Aspects.MethodTraceAttribute]
+        [Aspects.MethodMetricAttribute]
         [XmlElement("server")]
         public List<ServerDto> Servers
         {
@@ -26,8 +26,8 @@ namespace Evlelix.DiagnosisPlatform.Services.ConfigurationReader.Objects
             set => servers = value;
         }
         private string lastupdate;
-        [Aspects.MethodeTraceAttribute]
-        [Aspects.MethodeMetricAttribute]
+        [Aspects.MethodTraceAttribute]
+        [Aspects.MethodMetricAttribute]
 
         [XmlAttribute("lastupdate")]
         public string Lastupdate

@@ -34,7 +34,7 @@ namespace Evlelix.DiagnosisPlatform.Wrapper.CryptoApi.Adapters
             out LocalAllocHandle pvStructInfo,
             out uint pcbStructInfo)
         {
-            return CyrptoApi.CryptDecodeObjectEx(
+            return Crypt32Methods.CryptDecodeObjectEx(
                 dwCertEncodingType,
                 lpszStructType,
                 pbEncoded,
@@ -67,7 +67,7 @@ namespace Evlelix.DiagnosisPlatform.Wrapper.CryptoApi.Adapters
             out LocalAllocHandle pvEncoded,
             out uint pcbEncoded)
         {
-            return CyrptoApi.CryptEncodeObjectEx(
+            return Crypt32Methods.CryptEncodeObjectEx(
                 dwCertEncodingType,
                 lpszStructType,
                 pvStructInfo,

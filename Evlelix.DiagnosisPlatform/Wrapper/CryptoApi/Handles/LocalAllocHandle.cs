@@ -6,7 +6,7 @@ namespace Evlelix.DiagnosisPlatform.Wrapper.CryptoApi.Handles
 {
     /// <summary>
     /// The LocalAllocHandle is required for handling the memory allocation
-    /// performed internally by the <see cref="Native.CyrptoApi"/>.
+    /// performed internally by the <see cref="Native.Crypt32Methods"/>.
     /// </summary>
     internal sealed class LocalAllocHandle : SafeHandleZeroOrMinusOneIsInvalid
     {

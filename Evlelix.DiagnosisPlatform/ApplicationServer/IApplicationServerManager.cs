@@ -3,7 +3,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
     /// <summary>
     /// Manages the application server and communication.
     /// </summary>
-    internal interface IApplicationServerManger
+    internal interface IApplicationServerManager
     {
         /// <summary>
         /// add a configuration.
@@ -54,8 +54,8 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
         /// <summary>
         /// Determines whether [is application server available] [the specified application server configuration identifier].
         /// </summary>
-        /// <param name="applicationServerConigurationId">The application server configuration identifier.</param>
+        /// <param name="applicationServerConfigurationId">The application server configuration identifier.</param>
         /// <returns>true if the application server is available.</returns>
-        bool IsAppServerAvailable(int applicationServerConigurationId);
+        bool IsAppServerAvailable(int applicationServerConfigurationId);
     }
 }

@@ -6,7 +6,7 @@ namespace Evlelix.DiagnosisPlatform.Aspects
 	/// Marks a class or property whose calls are traced.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
-	internal sealed class MethodeTraceAttribute : Attribute
+	internal sealed class MethodTraceAttribute : Attribute
 	{
 	}
 }

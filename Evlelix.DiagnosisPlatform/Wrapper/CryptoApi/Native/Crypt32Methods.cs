@@ -4,7 +4,7 @@ using Evlelix.DiagnosisPlatform.Wrapper.CryptoApi.Handles;
 
 namespace Evlelix.DiagnosisPlatform.Wrapper.CryptoApi.Native
 {
-    internal static class CyrptoApi
+    internal static class Crypt32Methods
     {
         private const string Crypt32LibraryName = "crypt32.dll";
 

@@ -17,7 +17,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
     /// custom file, where added configurations are kept. A server is available when its server check
     /// answers the expected response.
     /// </summary>
-    internal class ApplicationServerManger : IApplicationServerManger
+    internal class ApplicationServerManager : IApplicationServerManager
     {
         private readonly IConfigurationsService configurationsService;
 
@@ -25,7 +25,7 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
 
         private readonly Lazy<IConfigurationHandling> configurationHandling = new Lazy<IConfigurationHandling>(() => new ConfigurationHandling(new PlatformApiWrap()));
 
-        public ApplicationServerManger(IConfigurationsService configurationsService, IFileHandling fileHandling)
+        public ApplicationServerManager(IConfigurationsService configurationsService, IFileHandling fileHandling)
         {
             this.configurationsService = configurationsService ?? throw new ArgumentNullException(nameof(configurationsService));
             this.fileHandling = fileHandling ?? throw new ArgumentNullException(nameof(fileHandling));
@@ -91,9 +91,9 @@ namespace Evlelix.DiagnosisPlatform.ApplicationServer
                    ?? throw new NetworkApplicationServerException($"No application server configuration with name '{name}'.");
         }
 
-        public bool IsAppServerAvailable(int applicationServerConigurationId)
+        public bool IsAppServerAvailable(int applicationServerConfigurationId)
         {
-            return this.Check(this.GetConfigurationById(applicationServerConigurationId)).IsAppServerAvailable;
+            return this.Check(this.GetConfigurationById(applicationServerConfigurationId)).IsAppServerAvailable;
         }
 
         private ApplicationServerRequest Check(Configuration configuration)

@@ -6,7 +6,7 @@ namespace Evlelix.DiagnosisPlatform.Aspects
 	/// Marks a class or property whose calls are measured.
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Property)]
-	internal sealed class MethodeMetricAttribute : Attribute
+	internal sealed class MethodMetricAttribute : Attribute
 	{
 	}
 }
