@@ -888,7 +888,7 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                ret = this.platWmiWorker.IsXentryDiagnosisPad() || this.platWmiWorker.IsXentryDiagnsosisPad2();
+                ret = this.platWmiWorker.IsXentryDiagnosisPad() || this.platWmiWorker.IsXentryDiagnosisPad2();
             }
 
             return ret;
@@ -952,7 +952,7 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                ret = this.platWmiWorker.IsXentryDiagnsosisPad2();
+                ret = this.platWmiWorker.IsXentryDiagnosisPad2();
             }
 
             return ret;
@@ -1300,7 +1300,7 @@ namespace Evlelix.DiagnosisPlatform
             {
                 this.Log.Debug($"{nameof(this.GetLanguageIsoOfXentryDiagnosis)} : LanguageIsoFileName file exists");
 
-                languageIso = this.fileHandling.ReadLinieFromFile(pathToFile, 1);
+                languageIso = this.fileHandling.ReadLineFromFile(pathToFile, 1);
 
                 this.Log.Debug($"{nameof(this.GetLanguageIsoOfXentryDiagnosis)} : First line of LanguageIsoFileName contains {languageIso}");
             }
@@ -1349,7 +1349,7 @@ namespace Evlelix.DiagnosisPlatform
             if (this.fileHandling.FileExist(PATHSYSTEMFILE))
             {
                 this.Log.Debug($"{nameof(this.GetSystemNameOfXentryConnect)} : File.Exists : TRUE");
-                systemName = this.fileHandling.ReadLinieFromFile(PATHSYSTEMFILE, 2);
+                systemName = this.fileHandling.ReadLineFromFile(PATHSYSTEMFILE, 2);
             }
             else
             {
@@ -1399,7 +1399,7 @@ namespace Evlelix.DiagnosisPlatform
         /// </returns>
         private string GetSystemNameOfSystemFile(string pathToSystemFile)
         {
-            return this.fileHandling.ReadLinieFromFile(pathToSystemFile, 2);
+            return this.fileHandling.ReadLineFromFile(pathToSystemFile, 2);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace Evlelix.DiagnosisPlatform
             PMPIC_FIRMWARE = 4,    /* Returns the firmware version of the PMPIC.           */
             SECPIC_DLL = 5,        /* Returns the version of the SECPIC DLL.               */
             PART_V_FPGA = 6,       /* Returns the FPGA version of the Part V hardware.     */
-            PART_V_DRIVER = 7      /* Returns the driver version of the Part V intergface. */
+            PART_V_DRIVER = 7      /* Returns the driver version of the Part V interface. */
         }
 
         public string GetSystemSerialNumberFromIoVciCL()

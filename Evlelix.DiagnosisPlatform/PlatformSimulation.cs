@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Common.Logging;
 using Evlelix.DiagnosisPlatform.Exceptions;
 using Evlelix.DiagnosisPlatform.Extensions;
+using Evlelix.DiagnosisPlatform.Simulation;
 
 namespace Evlelix.DiagnosisPlatform
 {
@@ -67,43 +68,38 @@ namespace Evlelix.DiagnosisPlatform
 
         internal string GetAppTypeSim()
         {
-            // The element name comes from the method name with "Sim" removed, for example
-            // GetAppTypeSim reads element "GetAppType". Renaming the method changes which XML
-            // element is read.
-            return GetValueFromConfig(nameof(GetAppTypeSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetAppType);
         }
 
         internal string GetCountryIsoSim()
         {
-            // This one is written out by hand because removing "Sim" from the method name would
-            // give "GetCountryIso", while the XML element is "GetCountryISO".
-            return GetValueFromConfig("GetCountryISO");
+            return GetValueFromConfig(ConfigurationKeys.GetCountryISO);
         }
 
         internal int GetCurrentOSSim()
         {
-            return GetValueFromConfig(nameof(GetCurrentOSSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.GetCurrentOS)
                     .ParseToInt();
         }
 
         internal string GetHardwareIdSim()
         {
-            return GetValueFromConfig(nameof(GetHardwareIdSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetHardwareId);
         }
 
         internal string GetImageVersionSim()
         {
-            return GetValueFromConfig(nameof(GetImageVersionSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetImageVersion);
         }
 
         internal string GetLanguageISOSim()
         {
-            return GetValueFromConfig(nameof(GetLanguageISOSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetLanguageISO);
         }
 
         internal string GetLicenseHardwareIdSim()
         {
-            return GetValueFromConfig(nameof(GetLicenseHardwareIdSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetLicenseHardwareId);
         }
 
         internal string[] GetMsHotfixesSim()
@@ -127,85 +123,85 @@ namespace Evlelix.DiagnosisPlatform
 
         internal string GetOldHardwareIdSim()
         {
-            return GetValueFromConfig(nameof(GetOldHardwareIdSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetOldHardwareId);
         }
 
         internal string GetPlatformNameSim()
         {
-            return GetValueFromConfig(nameof(GetPlatformNameSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetPlatformName);
         }
 
         internal int GetPlatformSim()
         {
-            return GetValueFromConfig(nameof(GetPlatformSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.GetPlatform)
                     .ParseToInt();
         }
 
         internal string GetRecoveryVersionSim()
         {
-            return GetValueFromConfig(nameof(GetRecoveryVersionSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetRecoveryVersion);
         }
 
         internal string GetSystemIdSim()
         {
-            return GetValueFromConfig(nameof(GetSystemIdSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetSystemId);
         }
 
         internal string GetSystemNameSim()
         {
-            return GetValueFromConfig(nameof(GetSystemNameSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetSystemName);
         }
 
         internal string GetSystemSerialNoSim()
         {
-            return GetValueFromConfig(nameof(GetSystemSerialNoSim).Replace("Sim", string.Empty));
+            return GetValueFromConfig(ConfigurationKeys.GetSystemSerialNo);
         }
 
         internal bool IsInstallDirAvailableSim()
         {
-            return GetValueFromConfig(nameof(IsInstallDirAvailableSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsInstallDirAvailable)
                     .ParseToBoolean();
         }
 
         internal bool IsOpenShellSim()
         {
-            return GetValueFromConfig(nameof(IsOpenShellSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsOpenShell)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryConnectSim()
         {
-            return GetValueFromConfig(nameof(IsXentryConnectSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryConnect)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryDiagnosisPad1Sim()
         {
-            return GetValueFromConfig(nameof(IsXentryDiagnosisPad1Sim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryDiagnosisPad1)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryDiagnosisPad2Sim()
         {
-            return GetValueFromConfig(nameof(IsXentryDiagnosisPad2Sim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryDiagnosisPad2)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryDiagnosisSim()
         {
-            return GetValueFromConfig(nameof(IsXentryDiagnosisSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryDiagnosis)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryStandardPCSim()
         {
-            return GetValueFromConfig(nameof(IsXentryStandardPCSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryStandardPC)
                     .ParseToBoolean();
         }
 
         internal bool IsXentryTabSim()
         {
-            return GetValueFromConfig(nameof(IsXentryTabSim).Replace("Sim", string.Empty))
+            return GetValueFromConfig(ConfigurationKeys.IsXentryTab)
                     .ParseToBoolean();
         }
 

@@ -21,12 +21,12 @@ namespace Evlelix.DiagnosisPlatform.Image
 
         public string GetImageVersion()
         {
-            return this.fileHandling.ReadLinieFromFile(this.diagnosisPlatformConfiguration.ImageVersionFileName, 1);
+            return this.fileHandling.ReadLineFromFile(this.diagnosisPlatformConfiguration.ImageVersionFileName, 1);
         }
 
         public string GetRecoveryVersion()
         {
-            return this.fileHandling.ReadLinieFromFile(this.diagnosisPlatformConfiguration.RecoveryVersionFileName, 1);
+            return this.fileHandling.ReadLineFromFile(this.diagnosisPlatformConfiguration.RecoveryVersionFileName, 1);
         }
     }
 }

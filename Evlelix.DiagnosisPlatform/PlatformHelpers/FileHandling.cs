@@ -19,7 +19,7 @@ namespace Evlelix.DiagnosisPlatform.PlatformHelpers
 		/// The index starts at 1; a value past the last line gives null, not an exception. Example:
 		/// 3 lines and index 4 returns null, index 3 returns the last line.
 		/// </summary>
-		public string ReadLinieFromFile(string path, int index)
+		public string ReadLineFromFile(string path, int index)
 		{
 			try
 			{

@@ -10,7 +10,7 @@ namespace Evlelix.DiagnosisPlatform.PlatformHelpers
         /// <summary>
         /// Returns the line at the given index from the file at the path.
         /// </summary>
-        string ReadLinieFromFile(string path, int index);
+        string ReadLineFromFile(string path, int index);
 
         bool DirectoryContainsAnySubdirectories(string directory);
 

@@ -19,7 +19,7 @@ namespace Evlelix.DiagnosisPlatform.Wmi
 
         bool IsXentryDiagnosisPad();
 
-        bool IsXentryDiagnsosisPad2();
+        bool IsXentryDiagnosisPad2();
 
         bool IsXentryTab();
     }

@@ -74,7 +74,7 @@ namespace Evlelix.DiagnosisPlatform.Wmi
             return this.IsModel(Platform.PLATFORMNAMEXENTRYDIAGNOSISPAD);
         }
 
-        public bool IsXentryDiagnsosisPad2()
+        public bool IsXentryDiagnosisPad2()
         {
             return this.IsModel(Platform.PLATFORMNAMEXENTRYDIAGNOSISPAD2);
         }

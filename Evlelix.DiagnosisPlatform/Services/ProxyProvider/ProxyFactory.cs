@@ -84,7 +84,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
                 using (var registryKeyProxySettings =
                     registryKeyOfUser?.OpenSubKey(_proxyInternetSettingsPath, false))
                 {
-                    Logger.Trace($"Registy key '{registryKeyProxySettings}' opend.");
+                    Logger.Trace($"Registry key '{registryKeyProxySettings}' opened.");
 
                     // A missing settings key or an unreadable value counts as proxy disabled, so
                     // no proxy is built.

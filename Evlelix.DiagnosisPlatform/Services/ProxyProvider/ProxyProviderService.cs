@@ -22,7 +22,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
     internal class ProxyProviderService : IProxyProviderService
     {
         private static readonly ILog Logger = LogManager.GetLogger<ProxyProviderService>();
-        private readonly Lazy<string> _activeSessonUserSid;
+        private readonly Lazy<string> _activeSessionUserSid;
 
         private readonly IProxyFactory _proxyFactory;
 
@@ -52,7 +52,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
             // The session id is looked up once on first use and then reused, so a later change of
             // the signed-in user is not seen by this instance. A failed lookup is not kept, so it
             // runs again on the next call.
-            _activeSessonUserSid = new Lazy<string>(
+            _activeSessionUserSid = new Lazy<string>(
                 () =>
                     {
                         return _windowsSessionService.GetSidFromActiveSession();
@@ -74,9 +74,9 @@ namespace Evlelix.DiagnosisPlatform.Services.ProxyProvider
             try
             {
                 Logger.Trace(
-                    $"Try to open registry user key '{_activeSessonUserSid.Value}'.");
+                    $"Try to open registry user key '{_activeSessionUserSid.Value}'.");
 
-                using (var registryKeyOfUser = _registryService.Open(_activeSessonUserSid.Value, false))
+                using (var registryKeyOfUser = _registryService.Open(_activeSessionUserSid.Value, false))
                 {
                     var proxy = _proxyFactory.CreateProxyFromRegistryKey(registryKeyOfUser, url);
 

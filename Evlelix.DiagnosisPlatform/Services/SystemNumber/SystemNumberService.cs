@@ -178,7 +178,7 @@ namespace Evlelix.DiagnosisPlatform.Services.SystemNumber
             var filePath = GetFilePathOrBackupFilePathOf(_diagnosisPlatformConfiguration.SystemIDFileName);
 
             // Only the first line of the file is taken as the system id.
-            return _fileHandling.ReadLinieFromFile(filePath, 1);
+            return _fileHandling.ReadLineFromFile(filePath, 1);
         }
 
         /// <summary>

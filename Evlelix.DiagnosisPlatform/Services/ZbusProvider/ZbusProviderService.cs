@@ -52,7 +52,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ZbusProvider
                         return null;
                     }
 
-                    var result = _serializationService.Deserialize<ResposeDto>(body);
+                    var result = _serializationService.Deserialize<ResponseDto>(body);
                     if (result.StatusCode != ZbusStatusCodes.Ok)
                     {
                         Logger.Warn($"The licensing key service refused the system number: {result.StatusCode} {result.Message}");

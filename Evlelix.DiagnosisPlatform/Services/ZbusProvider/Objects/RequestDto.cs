@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace Evlelix.DiagnosisPlatform.Services.ZbusProvider.Objects
 {
     /// <summary>
-    /// The request for the system number of this system, answered by a <see cref="ResposeDto"/>.
+    /// The request for the system number of this system, answered by a <see cref="ResponseDto"/>.
     /// </summary>
     [Serializable]
     [XmlRoot("request")]

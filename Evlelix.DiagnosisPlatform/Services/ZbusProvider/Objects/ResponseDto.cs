@@ -12,7 +12,7 @@ namespace Evlelix.DiagnosisPlatform.Services.ZbusProvider.Objects
     [Serializable]
     [XmlRoot("result")]
     [ExcludeFromCodeCoverage]
-    public class ResposeDto
+    public class ResponseDto
     {
         /// <summary>
         /// Backing fields keep the members serializable; elements absent from the XML leave strings
