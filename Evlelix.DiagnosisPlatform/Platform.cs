@@ -520,7 +520,7 @@ namespace Evlelix.DiagnosisPlatform
 
         /// <summary>
         /// Returns the current platform currentHardwareEnum.
-        /// This method analyses the current current platform according the constants in the <see cref="PlatformEnums.CurrentPlatformType"/> Enumaration.
+        /// This method analyses the current platform according the constants in the <see cref="PlatformEnums.CurrentPlatformType"/> enumeration.
         /// This Method call internally the Method "IsXentryConnectInternal", "IsXentryDiagnosisPad1Internal", "IsXentryDiagnosisPad2Internal", "IsXentryTabInternal" and "IsXentryStandardPcInternal".
         /// </summary>
         /// <returns>

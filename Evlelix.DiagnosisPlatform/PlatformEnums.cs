@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using Evlelix.DiagnosisPlatform.Aspects;
-using PostSharp.Aspects.Advices;
-using PostSharp.Extensibility;
 
 namespace Evlelix.DiagnosisPlatform
 {
@@ -37,17 +35,17 @@ namespace Evlelix.DiagnosisPlatform
 			[Description("Windows Vista")]
 			OS_VISTA = 1,
 			[Description("Windows Vista SP1")]
-			OS_VISTA_SP1 = 1 + 1,
+			OS_VISTA_SP1 = 2,
 			[Description("Windows Vista SP2")]
-			OS_VISTA_SP2 = 1 + 2,
+			OS_VISTA_SP2 = 3,
 			[Description("Windows 7")]
 			OS_WIN_7 = 10,
 			[Description("Windows 7 SP1")]
-			OS_WIN_7_SP1 = 10 + 1,
+			OS_WIN_7_SP1 = 11,
 			[Description("Windows 8")]
 			OS_WIN_8 = 20,
 			[Description("Windows 8.1")]
-			OS_WIN_8_SP1 = 20 + 1,
+			OS_WIN_8_SP1 = 21,
 			[Description("Windows 10")]
 			OS_WIN_10 = 30,
 			[Description("Windows 11")]
@@ -57,10 +55,6 @@ namespace Evlelix.DiagnosisPlatform
 			/// </summary>
 			[Description("Unknown OS-Type")]
 			OS_UNKNOWN = -1
-		}
-
-		public PlatformEnums()
-		{
 		}
 	}
 }
