@@ -6,14 +6,14 @@ namespace Evlelix.DiagnosisPlatform
 {
     internal static class NetworkPlatformHelper
     {
-        private static readonly string[] ValidPlatformsApplicationProxy = { "OpenShell", "XENTRY Connect" };
+        private static readonly string[] ValidPlatformsApplicationProxy = { Platform.PLATFORMNAMEOPENSHELL, Platform.PLATFORMNAMEXENTRYCONNECT };
 
         private static readonly string[] ValidPlatformsCurrentUserProxy =
         {
-            "XENTRY Diagnosis Pad",
-            "XENTRY Diagnosis Pad 2",
-            "XENTRY Standard PC",
-            "XENTRY Tab"
+            Platform.PLATFORMNAMEXENTRYDIAGNOSISPAD,
+            Platform.PLATFORMNAMEXENTRYDIAGNOSISPAD2,
+            Platform.PLATFORMNAMEXENTRYSTANDARDPC,
+            Platform.PLATFORMNAMEXENTRYTAB
         };
 
         public static bool IsValidPlatformForApplicationProxy(string platformName)

@@ -47,7 +47,7 @@ namespace Evlelix.DiagnosisPlatform.Xus
                 var platformName = this.platformApiInstance.GetPlatformName();
                 // Platform names are compared with ordinal, case-sensitive Equals, so "xentry tab"
                 // would not take this branch.
-                if (platformName.Equals("XENTRY Tab") || platformName.Equals("XENTRY Standard PC"))
+                if (platformName.Equals(Platform.PLATFORMNAMEXENTRYTAB) || platformName.Equals(Platform.PLATFORMNAMEXENTRYSTANDARDPC))
                 {
                     Log.Warn("The platform '" + platformName + "' is not supported");
                     var retUsTab = new RetUSxTabInfo();
@@ -74,12 +74,12 @@ namespace Evlelix.DiagnosisPlatform.Xus
 
                 // This check comes before the Tab/Standard PC branch, and Connect has no
                 // counterpart in GetServerIp, which proceeds to the file lookup for it.
-                if (platformName.Equals("XENTRY Connect"))
+                if (platformName.Equals(Platform.PLATFORMNAMEXENTRYCONNECT))
                 {
                     throw new NetworkPlatformException("XentryUpdateServiceMode is not available on the current platform: '" + platformName + "'");
                 }
 
-                if (platformName.Equals("XENTRY Tab") || platformName.Equals("XENTRY Standard PC"))
+                if (platformName.Equals(Platform.PLATFORMNAMEXENTRYTAB) || platformName.Equals(Platform.PLATFORMNAMEXENTRYSTANDARDPC))
                 {
                     Log.Warn("The platform '" + platformName + "' is not supported");
                     var retUsTab = new RetUSxTabInfo();
