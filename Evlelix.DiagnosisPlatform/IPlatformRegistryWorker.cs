@@ -6,7 +6,7 @@ namespace Evlelix.DiagnosisPlatform
 	internal interface IPlatformRegistryWorker
 	{
 		#region *** Method Declaration ***
-		bool GetCustominstaller();
+		bool GetCustomInstaller();
 		bool IsInstallationTechnologyHu();
 		string GetDaiAppTypeValue();
 		string GetNationGeo();

@@ -971,7 +971,7 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                if (this.IsXentryDiagnosis() || this.IsCustominstaller())
+                if (this.IsXentryDiagnosis() || this.IsCustomInstaller())
                 {
                     if (this.fileHandling.IsReparsePoint(this.diagnosisPlatformConfiguration.InstallDir))
                     {
@@ -1088,19 +1088,15 @@ namespace Evlelix.DiagnosisPlatform
             }
             else
             {
-                bool result;
-
                 try
                 {
-                    result = this.platformRegistryWorker.IsXentryStandardPc();
+                    ret = this.platformRegistryWorker.IsXentryStandardPc();
                 }
                 catch (PlatformRegistryException)
                 {
                     this.Log.Debug("Registry value not exists or cannot read; return value set to default.");
-                    result = false;
+                    ret = false;
                 }
-
-                ret = result;
             }
 
             return ret;
@@ -1154,9 +1150,9 @@ namespace Evlelix.DiagnosisPlatform
         /// <exception cref="PlatformSystemInfoException">Thrown on any exception.</exception>
         private string GetCountryIsoXentryConnect()
         {
-            var systemXmlConfigurationService = this.systemXmlConfigurationReaderService.GetSystemXmlConfigurationFromFile(PATHSYSTEMXMLFILE);
+            var systemXmlConfiguration = this.systemXmlConfigurationReaderService.GetSystemXmlConfigurationFromFile(PATHSYSTEMXMLFILE);
 
-            var country = systemXmlConfigurationService?.Settings?.Country;
+            var country = systemXmlConfiguration?.Settings?.Country;
 
             if (string.IsNullOrEmpty(country))
             {
@@ -1242,8 +1238,8 @@ namespace Evlelix.DiagnosisPlatform
             try
             {
                 var pathToFile = this.GetFilePathOrBackupFilePathOf(this.diagnosisPlatformConfiguration.CountryISOFileName);
-                var systemXmlConfigurationService = this.systemXmlConfigurationReaderService.GetSystemXmlConfigurationFromFile(pathToFile);
-                countryCode = systemXmlConfigurationService?.Settings?.Country;
+                var systemXmlConfiguration = this.systemXmlConfigurationReaderService.GetSystemXmlConfigurationFromFile(pathToFile);
+                countryCode = systemXmlConfiguration?.Settings?.Country;
             }
             catch (PlatformSystemInfoException)
             {
@@ -1278,7 +1274,7 @@ namespace Evlelix.DiagnosisPlatform
                 throw new PlatformLanguageIsoException("An Error occurred trying to retrieve the currentCulture", ex);
             }
 
-            this.Log.Debug($"{nameof(this.GetLanguageISOFromOS)} : Culture info from OS (CurrentThread) -> '{oSCultureInfo.ToString()}'");
+            this.Log.Debug($"{nameof(this.GetLanguageISOFromOS)} : Culture info from OS (CurrentThread) -> '{oSCultureInfo}'");
 
             return oSCultureInfo.TwoLetterISOLanguageName;
         }
@@ -1406,13 +1402,13 @@ namespace Evlelix.DiagnosisPlatform
         /// Determines whether the platform was booted with HybridUpdater on 2nd Partition. Acquisition via Registry
         /// </summary>
         /// <returns><c>True</c> if hybridupdater was booted on 2nd Partition, otherwise <c>False</c></returns>
-        private bool IsCustominstaller()
+        private bool IsCustomInstaller()
         {
             bool result;
 
             try
             {
-                result = this.platformRegistryWorker.GetCustominstaller();
+                result = this.platformRegistryWorker.GetCustomInstaller();
             }
             catch (PlatformRegistryException)
             {

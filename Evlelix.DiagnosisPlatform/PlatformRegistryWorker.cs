@@ -38,7 +38,7 @@ namespace Evlelix.DiagnosisPlatform
 		#endregion
 
 		#region *** Method Implementation ***
-		public bool GetCustominstaller()
+		public bool GetCustomInstaller()
 		{
 			// Ordinal comparison, so only exactly "1" counts as true; "01" or " 1" do not.
 			return GetStringValueFromRegistryHiveLocalMachine(_registrySubkeyInstallationFramework, _registryValueNameCustomInstaller).Equals(_registryValueCustomInstaller);
