@@ -92,29 +92,29 @@ namespace Evlelix.DiagnosisPlatform
         }
         internal bool CheckStartKeyTemporarySim()
         {
-            string cstString = GetValueFromConfig(ConfigurationKeys.CheckStartKeyTemporary);
+            string value = GetValueFromConfig(ConfigurationKeys.CheckStartKeyTemporary);
             bool backVal;
-            if (bool.TryParse(cstString, out backVal))
+            if (bool.TryParse(value, out backVal))
             {
                     return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + cstString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
         }
 
         internal int CheckStartKeyValidityXDSim()
         {
-            string ckvString = GetValueFromConfig(ConfigurationKeys.CheckStartKeyValidityXD);
+            string value = GetValueFromConfig(ConfigurationKeys.CheckStartKeyValidityXD);
             int backVal;
-            if (int.TryParse(ckvString, out backVal))
+            if (int.TryParse(value, out backVal))
             {
                 return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + ckvString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
         }
 
@@ -299,11 +299,11 @@ namespace Evlelix.DiagnosisPlatform
             return diagnosisReleaseInfo;
         }
 
-        internal bool HasVehicleCategoryBitSim(int VEHICLE_BRANCH)
+        internal bool HasVehicleCategoryBitSim(int vehicleBranch)
         {
             // The id is put into the XPath as a number, and the element must sit under the root
             // DiagnosisAPISim/HasVehicleCategoryBit.
-            var xpath = string.Format("//DiagnosisAPISim/HasVehicleCategoryBit/VehicleCategory[@id ='{0}']", VEHICLE_BRANCH);
+            var xpath = string.Format("//DiagnosisAPISim/HasVehicleCategoryBit/VehicleCategory[@id ='{0}']", vehicleBranch);
 
             // If no element matches, the cast yields null, TryParse fails, and the message below
             // shows an empty value.
@@ -321,62 +321,62 @@ namespace Evlelix.DiagnosisPlatform
 
         internal bool IsCarSim()
         {
-            string iCString = GetValueFromConfig(ConfigurationKeys.IsCar);
+            string value = GetValueFromConfig(ConfigurationKeys.IsCar);
             bool backVal;
-            if (bool.TryParse(iCString, out backVal))
+            if (bool.TryParse(value, out backVal))
             {
 
                     return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + iCString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
         }
 
 
         internal bool IsCommercialVehicleSim()
         {
-            string icvString = GetValueFromConfig(ConfigurationKeys.IsCommercialVehicle);
+            string value = GetValueFromConfig(ConfigurationKeys.IsCommercialVehicle);
             bool backVal;
-            if (bool.TryParse(icvString, out backVal))
+            if (bool.TryParse(value, out backVal))
             {
 
                 return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + icvString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
         }
 
         internal bool IsUpdateAllowedSim()
         {
-            string iuaString = GetValueFromConfig(ConfigurationKeys.IsUpdateAllowed);
+            string value = GetValueFromConfig(ConfigurationKeys.IsUpdateAllowed);
             bool backVal;
-            if (bool.TryParse(iuaString, out backVal))
+            if (bool.TryParse(value, out backVal))
             {
 
                 return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + iuaString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
 
         }
 
         internal bool IsUpdateMandatorySim()
         {
-            string iumString = GetValueFromConfig(ConfigurationKeys.IsUpdateMandatory);
+            string value = GetValueFromConfig(ConfigurationKeys.IsUpdateMandatory);
             bool backVal;
-            if (bool.TryParse(iumString, out backVal))
+            if (bool.TryParse(value, out backVal))
             {
                     return backVal;
             }
             else
             {
-                throw new DiagnosisSimulationException("Problems occurred on parsing '" + iumString + "'");
+                throw new DiagnosisSimulationException("Problems occurred on parsing '" + value + "'");
             }
         }
 
@@ -386,8 +386,8 @@ namespace Evlelix.DiagnosisPlatform
             // null. Unlike GetValueFromConfig, a missing or repeated element throws
             // InvalidOperationException unwrapped, and the parse error names the setting rather
             // than its value.
-            var getString = (string)diagnosisSimulationContent.Value.Descendants(configName)?.Single();
-            if (int.TryParse(getString, out int backVal))
+            var value = (string)diagnosisSimulationContent.Value.Descendants(configName)?.Single();
+            if (int.TryParse(value, out int backVal))
             {
                 return backVal;
             }
